@@ -1,0 +1,6 @@
+using RalviDex.Utils;
+
+public class FrozenTwitter
+{
+
+}

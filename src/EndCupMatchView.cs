@@ -2,7 +2,6 @@ using UnityEngine;
 using RalviDex.Utils;
 using RalviDex;
 using RalviDex.Network;
-using RalviDex.Audio;
 
 /// <summary>
 /// Result screen for cup and quick matches; it fills itself from the end-of-match event and leaves

@@ -2,7 +2,6 @@ using UnityEngine;
 using RalviDex.Utils;
 using RalviDex;
 using RalviDex.Network;
-using RalviDex.Audio;
 
 /// <summary>
 /// Result screen for ranked matches, with the points earned and the new total.

@@ -32,17 +32,17 @@ public sealed class GKState : GameState<GameManager>
 
         // Jump colliders are only live during this state; OnExit turns them off again, so taps
         // elsewhere in the match cannot hit them.
-        BrariNia.EnableGO(GameObjectPool.Instance.CollidersJumpGK, true);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.CollidersJumpGK, true);
 
         GameObjectPool.Instance.PrgBar_Power.gameObject.SetActive(false);
         GameObjectPool.Instance.PlayersBarrier.ChangeKit();
         GameObjectPool.Instance.PlayersBarrier.Show(false);
         GameObjectPool.Instance.EntityGoalKeeper.Reset();
 
-        BrariNia.EnableGO(GameObjectPool.Instance.CameraGK.gameObject, true);
-        BrariNia.EnableGO(GameObjectPool.Instance.AimCamera.gameObject, false);
-        BrariNia.EnableGO(GameObjectPool.Instance.CameraWatchKick.gameObject, false);
-        BrariNia.EnableGO(GameObjectPool.Instance.KickCamera.gameObject, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.CameraGK.gameObject, true);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.AimCamera.gameObject, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.CameraWatchKick.gameObject, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.KickCamera.gameObject, false);
 
         GameObjectPool.Instance.SoccerBall.Reset();
         GameObjectPool.Instance.PlayDetector.Reset();
@@ -54,7 +54,7 @@ public sealed class GKState : GameState<GameManager>
 
     public override void OnExit(GameManager entity)
     {
-        BrariNia.EnableGO(GameObjectPool.Instance.CollidersJumpGK, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.CollidersJumpGK, false);
         GameObjectPool.Instance.PlayersBarrier.Show(true);
     }
 
@@ -72,7 +72,7 @@ public sealed class GKState : GameState<GameManager>
     {
         bool handled = false;
 
-        switch (BrariNia.ConvertStringToEnum<Messages>(msg.Message))
+        switch (FrozenHelper.ConvertStringToEnum<Messages>(msg.Message))
         {
             case Messages.MouseButtonDown:
                 handled = true;

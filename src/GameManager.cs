@@ -155,7 +155,7 @@ public class GameManager : GameEntity
         else
         {
 			// Messages not handled by the FSM are handled here.
-			Messages message = BrariNia.ConvertStringToEnum<Messages>(msg.Message);
+			Messages message = FrozenHelper.ConvertStringToEnum<Messages>(msg.Message);
 			
             switch (message)
             {
@@ -261,6 +261,7 @@ public class GameManager : GameEntity
         if (success == false)
         {
             LoadingScript.Instance.Hide();
+            IsShowingLoadingScreen = false;
 
             Action action = () =>
             {
@@ -337,6 +338,7 @@ public class GameManager : GameEntity
         if (success == false)
         {
             LoadingScript.Instance.Hide();
+            IsShowingLoadingScreen = false;
 
             Action action = () =>
             {
@@ -399,7 +401,7 @@ public class GameManager : GameEntity
             IsPaused = true;
 
             Time.timeScale = 0f;
-            BrariNia.EnableGO(GameObjectPool.Instance.PauseScreen, true);
+            FrozenHelper.EnableGO(GameObjectPool.Instance.PauseScreen, true);
         }
     }
 
@@ -408,7 +410,7 @@ public class GameManager : GameEntity
         IsPaused = false;
 
         Time.timeScale = 1f;
-        BrariNia.EnableGO(GameObjectPool.Instance.PauseScreen, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.PauseScreen, false);
     }
 
     public void QuitMatch()

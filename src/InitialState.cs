@@ -35,14 +35,14 @@ public class InitialState : GameState<GameManager>
 
         // Every match screen and camera is switched off so the menu starts from a known scene
         // whatever the scene file left active.
-        BrariNia.EnableGO(GameObjectPool.Instance.PauseScreen,false);
-        BrariNia.EnableGO(GameObjectPool.Instance.Screen_EndCupMatch, false);
-        BrariNia.EnableGO(GameObjectPool.Instance.Screen_EndRankedMatch, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.PauseScreen,false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.Screen_EndCupMatch, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.Screen_EndRankedMatch, false);
         
-        BrariNia.EnableGO(GameObjectPool.Instance.AimCamera.gameObject, false);
-        BrariNia.EnableGO(GameObjectPool.Instance.KickCamera.gameObject, false);
-        BrariNia.EnableGO(GameObjectPool.Instance.CameraWatchKick.gameObject, false);
-        BrariNia.EnableGO(GameObjectPool.Instance.CameraGK.gameObject, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.AimCamera.gameObject, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.KickCamera.gameObject, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.CameraWatchKick.gameObject, false);
+        FrozenHelper.EnableGO(GameObjectPool.Instance.CameraGK.gameObject, false);
         
         SoundManager.Instance.LoadMute();
 

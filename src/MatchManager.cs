@@ -57,7 +57,7 @@ public class MatchManager
 
     /// <summary>
     /// Subscribes to static events, so calling Init more than once would handle each goal and each
-    /// fade more than once. The skilled free-kicks mode is never created here.
+    /// fade more than once.
     /// </summary>
     public void Init() 
     {
@@ -67,6 +67,7 @@ public class MatchManager
         ModeQuickMatch = new QuickMatch();
         ModeCup = new Cup();
         ModeRankedMatch = new RankedMatch();
+        ModeSkilledFreeKicks = new PracticeMode();
 
     }
     /// <summary>
@@ -87,9 +88,12 @@ public class MatchManager
             case GameModeType.RankedMatch:
                 CurrentGameMode = ModeRankedMatch;
                 break;
+            case GameModeType.PracticeMode:
+                CurrentGameMode = ModeSkilledFreeKicks;
+                break;
         }
 
-        if (CurrentGameModeType == GameModeType.QuickMatch)
+        if (CurrentGameModeType == GameModeType.QuickMatch || CurrentGameModeType == GameModeType.PracticeMode)
         {
             // Quick match loads the bundled AI file on every call, and the AI list is never
             // cleared here, so each quick match adds the same opponents again.

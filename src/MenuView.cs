@@ -1,7 +1,6 @@
 using UnityEngine;
 using RalviDex.Utils;
 using RalviDex;
-using RalviDex.Audio;
 using RalviDex.Network;
 
 /// <summary>

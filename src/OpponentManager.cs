@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Procurios.Public;
-using Assets.Scripts.Global;
 
 /// <summary>
 /// Class that holds and manages opponents stored in Ram

@@ -250,8 +250,8 @@ public class QuickMatch : IGameMode
     }
 
     /// <summary>
-    /// TeamA's kick is recorded, then TeamB's jump. KicksToGo counts down only after TeamB, so one
-    /// round is a kick plus a save.
+    /// TeamA's kick is recorded, then TeamB's jump. KicksToGo counts down after the second of the
+    /// pair (TeamB, or TeamA when IsPlayerInversed), so one round is a kick plus a save.
     /// </summary>
     bool SwitchTurn()
     {
@@ -261,6 +261,10 @@ public class QuickMatch : IGameMode
             if (IsPlayerInversed)
             {
                 KickPointsManager.Instance.SetKickPoint(false);
+                if (KicksToGo > 0)
+                {
+                    KicksToGo--;
+                }
             }
             else
             {
@@ -291,7 +295,7 @@ public class QuickMatch : IGameMode
             CurrentTurn = Teams.TeamA;
             // KickNumber never drops back here, even in extra rounds; only Reset clears it.
             KickNumber++;
-            if (KicksToGo > 0)
+            if (!IsPlayerInversed && KicksToGo > 0)
             {
                 KicksToGo--;
             }

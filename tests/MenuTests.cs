@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
+using Xunit;
+
+/// <summary>
+/// The menus' jobs through host/: the cup, tickets, practice, sound, store, rating, links and
+/// languages. Each run starts a fresh game on the test's prefs file.
+/// </summary>
+public class MenuTests
+{
+    static readonly string[] NewPlayer = { "type Name Tester", "press OkEvent", "press CountryItem(Clone)", "press OkEvent" };
+    static readonly string[] ToOnlineModes = { "press To_Panel_ModeSelection", "press To_Panel_OnlineModeSelection" };
+
+    /// <summary>
+    /// One turn: on a kick the tap aims at the top left corner and the second kicks at medium
+    /// power; on a save the tap dives there.
+    /// </summary>
+    static readonly string[] Turn = { "tap 356 251", "wait 0.9", "tap 400 240", "wait 6" };
+
+    [Fact]
+    public void CupShowsEachRoundUpToTheMedalAndBackLeavesIt()
+    {
+        using (ServerProcess server = ServerWithBots())
+        using (var host = new HostProcess("--server", server.Url, "--seed", "1"))
+        {
+            var commands = new List<string>(NewPlayer.Concat(ToOnlineModes)) { "press SetupCup", "wait 2", "show" };
+            for (int match = 0; match < 4; match++)
+            {
+                commands.Add("press StartCup");
+                commands.AddRange(Enumerable.Repeat(Turn, 10).SelectMany(t => t));
+                commands.AddRange(new[] { "show", "press Popup_Button1", "press GoToCupPanel", "show" });
+            }
+            commands.AddRange(new[] { "press QuitMatch", "show", "press SetupCup", "wait 2", "show" });
+            string[] shows = Shows(host.Run(commands.ToArray()));
+
+            string[] rounds = { "RoundOf8", "QuarterFinal", "SemiFinal", "Final" };
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.Contains("txt_Round: " + rounds[i], shows[i * 2]);
+                Assert.Contains("txt_Fixtures_0: Tester vs Bot", shows[i * 2]);
+                Assert.Contains("Button_Play", shows[i * 2]);
+            }
+            Assert.Contains("Popup_Title: " + Strings.Get(StringsKeys.CupResult_Champion_Title), shows[7]);
+            Assert.DoesNotContain("Button_Play", shows[8]);
+            Assert.Contains("panel: Panel_OnlineModeSelection", shows[9]);
+            Assert.Contains("txt_Round: RoundOf8", shows[10]);
+        }
+    }
+
+    [Fact]
+    public void WithoutTicketsTheAdIsNotReadySoOneTicketIsGiven()
+    {
+        using (ServerProcess server = ServerWithBots())
+        using (var host = new HostProcess("--server", server.Url))
+        {
+            string[] leaveCup = { "press SetupCup", "wait 1", "press QuitMatch" };
+            string[] shows = Shows(host.Run(NewPlayer.Concat(ToOnlineModes).Concat(leaveCup).Concat(leaveCup).Concat(leaveCup)
+                .Concat(new[] { "press SetupCup", "show", "press Popup_Button1", "show", "press Popup_Button1", "press BtnBackToMenu", "press To_Panel_Profile", "show" }).ToArray()));
+
+            Assert.Contains("Popup_Title: " + Strings.Get(StringsKeys.Buy_Credits_Title), shows[0]);
+            Assert.Contains("Popup_Title: " + Strings.Get(StringsKeys.Buy_Credits_Failed_Title), shows[1]);
+            Assert.Contains("Tickets: 1", shows[2]);
+        }
+    }
+
+    [Fact]
+    public void PracticeGivesHintsThenTheScoreAndGoesBackToTheMainMenu()
+    {
+        using (var host = new HostProcess())
+        {
+            var commands = new List<string>(NewPlayer) { "press To_Panel_ModeSelection", "press PlayTutorial", "wait 1", "show", "tap 400 240", "wait 0.9", "show" };
+            commands.AddRange(Enumerable.Repeat(new[] { "tap 400 240", "wait 6", "tap 400 240", "wait 0.9" }, 3).SelectMany(t => t));
+            commands.AddRange(new[] { "show", "press BackToMainMenu", "show" });
+            string[] shows = Shows(host.Run(commands.ToArray()));
+
+            Assert.Contains("txt_Tutorial: " + Strings.Get(StringsKeys.Tutorial_TouchTheScreen), shows[0]);
+            Assert.Contains("txt_Tutorial: " + Strings.Get(StringsKeys.Tutorial_TouchTheBall), shows[1]);
+            Assert.Matches("text_Score: Score: [1-9][0-9]*", shows[2]);
+            Assert.Contains("panel: Panel_MainMenu", shows[3]);
+        }
+    }
+
+    [Fact]
+    public void SoundOffFromMenuOrHudIsRememberedAtTheNextStart()
+    {
+        using (var host = new HostProcess())
+        {
+            string[] first = Shows(host.Run(NewPlayer.Concat(new[] { "show", "press ToogleSound", "show" }).ToArray()));
+            string[] next = Shows(host.Run("show", "press ToogleSound", "show", "press To_Panel_ModeSelection", "press QuickMatch",
+                "wait 1", "press ToogleSound", "press Pause", "press QuitMatch", "show"));
+
+            Assert.Contains("sounds: sfx_ThemeTrack", first[0]);
+            Assert.DoesNotContain("sfx_ThemeTrack", first[1]);
+            Assert.DoesNotContain("sfx_ThemeTrack", next[0]);
+            Assert.Contains("sounds: sfx_ThemeTrack", next[1]);
+            Assert.Contains("panel: Panel_ModeSelection", next[2]);
+            Assert.DoesNotContain("sfx_ThemeTrack", next[2]);
+        }
+    }
+
+    [Fact]
+    public void NoAdsUnpaidFailsAndARankedMatchEndTriesEveryAdNetwork()
+    {
+        using (ServerProcess server = ServerWithBots())
+        using (var host = new HostProcess("--server", server.Url, "--seed", "1"))
+        {
+            string output = host.Run(NewPlayer.Concat(new[] { "press Btn_Clik_BuyNoAds", "show", "press Popup_Button1" }).Concat(ToOnlineModes)
+                .Concat(new[] { "press RankedMatch", "wait 2" }).Concat(Enumerable.Repeat(Turn, 10).SelectMany(t => t)).Concat(new[] { "show" }).ToArray());
+            string[] shows = Shows(output);
+
+            Assert.Contains("Popup_Title: " + Strings.Get(StringsKeys.Store_PurchaseFailed_Title), shows[0]);
+            Assert.Contains("MainMenu_NoAdsButton", shows[0]);
+            Assert.StartsWith("EndMatchState", shows[1]);
+            Assert.All(new[] { "ShowAdmob\n", "ShowUnityAds\n", "ShowADC\n" }, network => Assert.Contains(network, output));
+        }
+    }
+
+    [Fact]
+    public void RatingIsAskedEveryFourthStartAndLinksOpenTheirAddresses()
+    {
+        using (var host = new HostProcess())
+        {
+            var starts = new List<string> { host.Run(NewPlayer), host.Run(), host.Run() };
+            string fourth = host.Run("show", "press Popup_Button2", "press RateEvent", "press MoreGames", "press LikeFacebook", "press FollowTwitter");
+
+            Assert.All(starts, output => Assert.DoesNotContain(Strings.Get(StringsKeys.Rating_Title), output));
+            Assert.Contains("Popup_Title: " + Strings.Get(StringsKeys.Rating_Title), fourth);
+            Assert.Equal(4, fourth.Split('\n').Count(line => line.StartsWith("OpenURL: ")));
+            Assert.Contains("OpenURL: " + Constants.RateUrl, fourth);
+        }
+    }
+
+    [Theory]
+    [InlineData("Portuguese", "Jogar")]
+    [InlineData("German", "Play")]
+    public void LabelsAreInThePlayersLanguageOrEnglish(string language, string play)
+    {
+        using (var host = new HostProcess("--language", language))
+        {
+            string[] shows = Shows(host.Run(NewPlayer.Concat(new[] { "show", "press To_Panel_ModeSelection", "show" }).ToArray()));
+
+            Assert.Contains("MainMenu_PlayButton: " + play, shows[0]);
+            Assert.Contains("ModeSelec_ModeSelectionLabel: Select Mode", shows[1]);
+        }
+    }
+
+    static ServerProcess ServerWithBots()
+    {
+        var server = new ServerProcess();
+        string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "moves.json"));
+        string moves = JsonDocument.Parse(json).RootElement[0].GetProperty("json")[0].GetRawText();
+        using (var http = new HttpClient())
+        {
+            for (int i = 0; i < 16; i++)
+            {
+                var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "Name", "Bot" + i }, { "Json", moves } });
+                http.PostAsync(server.Url + "game", form).Result.EnsureSuccessStatusCode();
+            }
+        }
+        return server;
+    }
+
+    static string[] Shows(string output)
+    {
+        return output.Split("state: ").Skip(1).ToArray();
+    }
+}

@@ -1,0 +1,108 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Play through host/ with taps only. On the 800x480 screen the goal's areas lie at x 356 (left),
+/// 400, 444 (right) and y 251 (top), 229 (bottom), seen alike by the aim and the keeper's camera;
+/// the ball sits at 400 240 in the kick camera.
+/// </summary>
+public class PlayTests
+{
+    static readonly string[] Register = { "type Name Tester", "press OkEvent", "press CountryItem(Clone)", "press OkEvent" };
+    static readonly string[] ToQuickMatch = { "press To_Panel_ModeSelection", "press QuickMatch", "wait 1" };
+
+    /// <summary>
+    /// A turn: the kick aims at the spot and taps the ball when the power bar is at 0.5; as keeper
+    /// the tap dives to the spot and the ball tap falls on the flight, where it does nothing.
+    /// </summary>
+    static string[] Turn(string spot, bool showAfterGoal = false)
+    {
+        return new[] { "tap " + spot, "wait 0.92", "tap 400 240", "wait 3", showAfterGoal ? "show" : "wait 0", "wait 1.5" };
+    }
+
+    static string[] Commands(params object[] parts)
+    {
+        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
+    }
+
+    static string[] Shows(string output)
+    {
+        return output.Split("state: ").Skip(1).ToArray();
+    }
+
+    [Fact]
+    public void QuickMatchPlayedWithTapsEndsOnTheEndScreenWithRetryAndMenu()
+    {
+        using (var host = new HostProcess("--seed", "3"))
+        {
+            // Seed 3: Luca kicks first. A dive the wrong way, a goal top left, a dive, a kick into
+            // the barrier, the save, and the player's third kick, over the bar.
+            string output = host.Run(Commands(Register, ToQuickMatch,
+                Turn("356 251"), Turn("356 251", true), Turn("356 229"), Turn("400 200"), Turn("356 229"), Turn("400 320"), "show",
+                "press btn_Retry", "wait 1", "show",
+                Enumerable.Range(0, 12).SelectMany(i => Turn("444 251")).ToArray(), "show", "press QuitMatch", "show"));
+            string[] shows = Shows(output);
+
+            Assert.Contains("Play end: goal", output);
+            Assert.Contains("Play end: barrier", output);
+            Assert.Contains("Play end: saved", output);
+            Assert.Contains("multiplier_GoalSpot_01: x 100", shows[0]);
+            Assert.Contains("multiplier_Curve_01: x 1", shows[0]);
+
+            foreach (string end in new[] { shows[1], shows[3] })
+            {
+                Assert.StartsWith("EndMatchState", end);
+                Assert.Matches("sprite_Result: YOU (WIN|LOSE)!", end);
+                Assert.Contains("EndOfMatch_RETRY: RETRY", end);
+                Assert.Contains("Button_Menu: Menu", end);
+                Assert.Contains("txt_PlayerName_Home: Tester", end);
+            }
+            Assert.Contains("sprite_Result: YOU LOSE!", shows[1]);
+            Assert.Contains("txt_Score_Home: 100", shows[1]);
+            Assert.DoesNotContain("EndOfMatch_RETRY", shows[2]);
+            Assert.Contains("score_01: 0", shows[2]);
+            Assert.Contains("panel: Panel_ModeSelection", shows[4]);
+        }
+    }
+
+    [Fact]
+    public void EscapePausesThePlayStatesButNotWhileAPlayIsChecked()
+    {
+        using (var host = new HostProcess("--seed", "3"))
+        {
+            string[] shows = Shows(host.Run(Commands(Register, ToQuickMatch,
+                "key Escape", "show", "press Resume", "show",
+                "tap 356 251", "wait 0.7", "key Escape", "show",
+                "wait 4", "key Escape", "show", "press QuitMatch", "show")));
+
+            Assert.StartsWith("GKState", shows[0]);
+            Assert.Contains("Pause_ResumeButton: Resume", shows[0]);
+            Assert.Contains("Pause_QuitButton: Quit", shows[0]);
+            Assert.DoesNotContain("Pause_PauseLabel", shows[1]);
+            Assert.StartsWith("PreJumpState", shows[2]);
+            Assert.DoesNotContain("Pause_PauseLabel", shows[2]);
+            Assert.StartsWith("AimState", shows[3]);
+            Assert.Contains("Pause_PauseLabel: Pause", shows[3]);
+            Assert.StartsWith("MenuState", shows[4]);
+            Assert.Contains("panel: Panel_ModeSelection", shows[4]);
+        }
+    }
+
+    [Fact]
+    public void EscapeInTheMenusAsksToQuitOnTheMainMenuAndGoesBackElsewhere()
+    {
+        using (var host = new HostProcess())
+        {
+            string output = host.Run(Commands("key Escape", "show", Register,
+                "press To_Panel_ModeSelection", "key Escape", "show", "key Escape", "show", "press Popup_Button1"));
+            string[] shows = Shows(output);
+
+            Assert.Contains("panel: Panel_SelectPlayerName", shows[0]);
+            Assert.DoesNotContain("Popup_Text", shows[0]);
+            Assert.Contains("panel: Panel_MainMenu", shows[1]);
+            Assert.DoesNotContain("Popup_Text", shows[1]);
+            Assert.Contains("Popup_Text: " + Strings.Get(StringsKeys.Popup_QuitGame), shows[2]);
+            Assert.Contains("Application.Quit", output);
+        }
+    }
+}

@@ -102,6 +102,7 @@ public class PracticeMode : IGameMode {
 	public override void Reset ()
 	{
 		score = 0;
+		numKicks = 1;
 
 		Multiplier_Curve[0] = 1;
 		Multiplier_Curve[1] = 1;

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// The UI is laid out for 800 x 480 and scaled to the screen's height, so a wider screen shows more
-/// UI units across than the layout uses.
+/// The UI is laid out for 720 x 480 (3:2) and scaled to the screen's height, so a wider screen, such
+/// as the 800 x 480 one, shows more UI units across than the layout uses.
 /// </summary>
 public class ScreenSize
 {
-    private const float DesignWidth = 800f;
+    private const float DesignWidth = 720f;
     private const float DesignHeight = 480f;
 
     private static readonly ScreenSize _instance = new ScreenSize();

@@ -75,12 +75,15 @@ public class MenuTests
             var commands = new List<string>(NewPlayer) { "press To_Panel_ModeSelection", "press PlayTutorial", "wait 1", "show", "tap 400 240", "wait 0.9", "show" };
             commands.AddRange(Enumerable.Repeat(new[] { "tap 400 240", "wait 6", "tap 400 240", "wait 0.9" }, 3).SelectMany(t => t));
             commands.AddRange(new[] { "show", "press BackToMainMenu", "show" });
+            commands.AddRange(new[] { "press To_Panel_ModeSelection", "press PlayTutorial", "wait 1", "tap 400 240", "wait 0.9", "tap 400 240", "wait 6", "show" });
             string[] shows = Shows(host.Run(commands.ToArray()));
 
             Assert.Contains("txt_Tutorial: " + Strings.Get(StringsKeys.Tutorial_TouchTheScreen), shows[0]);
             Assert.Contains("txt_Tutorial: " + Strings.Get(StringsKeys.Tutorial_TouchTheBall), shows[1]);
             Assert.Matches("text_Score: Score: [1-9][0-9]*", shows[2]);
             Assert.Contains("panel: Panel_MainMenu", shows[3]);
+            // A second practice starts again from its first of three kicks.
+            Assert.StartsWith("AimState", shows[4]);
         }
     }
 

@@ -71,13 +71,15 @@ public class PlayTests
         using (var host = new HostProcess("--seed", "3"))
         {
             string[] shows = Shows(host.Run(Commands(Register, ToQuickMatch,
-                "key Escape", "show", "press Resume", "show",
+                "key Escape", "tap 356 251", "show", "press Resume", "wait 1", "show",
                 "tap 356 251", "wait 0.7", "key Escape", "show",
                 "wait 4", "key Escape", "show", "press QuitMatch", "show")));
 
             Assert.StartsWith("GKState", shows[0]);
             Assert.Contains("Pause_ResumeButton: Resume", shows[0]);
             Assert.Contains("Pause_QuitButton: Quit", shows[0]);
+            // The tap under the pause screen never reached the keeper's turn.
+            Assert.StartsWith("GKState", shows[1]);
             Assert.DoesNotContain("Pause_PauseLabel", shows[1]);
             Assert.StartsWith("PreJumpState", shows[2]);
             Assert.DoesNotContain("Pause_PauseLabel", shows[2]);

@@ -51,7 +51,47 @@ public class ScoringTests
         Assert.Equal(bonus[(GoalArea)curled[0]], curled[1]);
         Assert.Equal(new[] { 225 + 4 * 4 * curled[1], 4, 4 }, new[] { curled[2], curled[3], curled[4] });
         Assert.Same(EndMatchState.Instance, State);
+        foreach (GoalColorFX colour in new[] { GoalColorFX.Green, GoalColorFX.Red })
+        {
+            Assert.Equal("scoregoal", GameObject.Find("FX_ScoreGoal_" + colour).GetComponent<Animator>().CurrentState);
+        }
         Quit();
+    }
+
+    [Fact]
+    public void TheBonusTextTravelsToTheSpotLabelOverTheFrames()
+    {
+        StartQuickMatch(false);
+        ScoreView_Default view = GameObjectPool.Instance.View_Score;
+        var path = new List<float>();
+        string label = null;
+        bool scored = false;
+        MatchManager.GoalScoredHandler onGoal = (area, bonus, at, team, score, curve, sequence, spot) => scored = true;
+        MatchManager.onGoalScored += onGoal;
+        try
+        {
+            scene.Run("tap " + TopLeft, "wait 0.6");
+            Mode.CurrentJump = new Jump { Position = new Vector3(6f, 0.61f, 19.9f), AnimationName = "jump_bottom_right" };
+            scene.Run("wait 0.32", "tap 400 240");
+            for (int i = 0; i < 100; i++)
+            {
+                scene.Run("wait 0.05");
+                if (scored && view.text_Bonus.gameObject.activeSelf)
+                {
+                    path.Add(Vector3.Distance(view.text_Bonus.transform.position, view.multiplier_GoalSpot_01.transform.position));
+                }
+                label = view.multiplier_GoalSpot_01.Text != "-" ? view.multiplier_GoalSpot_01.Text : label;
+            }
+        }
+        finally
+        {
+            MatchManager.onGoalScored -= onGoal;
+            Quit();
+        }
+
+        // From where the goal was seen, through places in between, toward the spot's label.
+        Assert.Contains(path, d => d > 0.01f && d < path[0] - 0.01f);
+        Assert.Equal("x 100", label);
     }
 
     [Fact]

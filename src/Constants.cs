@@ -12,9 +12,9 @@ public static class Constants
     public const bool UseGameCenter = false;
 
     // Store
-    public const string NoAds = "com.examplegames.freekick.noads";
+    public const string NoAds = "YOUR_NOADS_PRODUCT_ID";
 
-    public const string RateUrl = "market://details?id=com.examplegames.freekick";
+    public const string RateUrl = "YOUR_RATE_URL";
 
     // Chartboost
     public const string CHARTBOOST_ID_ANDROID = "YOUR_CHARTBOOST_ANDROID_APP_ID";

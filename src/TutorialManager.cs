@@ -37,6 +37,12 @@ public class TutorialManager : MonoBehaviour
         }
         lastState = state;
 
+        // Back in the menus, as after quitting the practice from the pause screen, the end screen goes.
+        if (state == MenuState.Instance)
+        {
+            screen_EndSkilledFKMode.EnableGO(false);
+        }
+
         if (MatchManager.Instance.CurrentGameModeType != GameModeType.PracticeMode)
         {
             return;

@@ -350,7 +350,6 @@ public static partial class Scene
     static Camera Cam(string name, Transform parent = null)
     {
         Camera camera = Add<Camera>(name, parent);
-        camera.fieldOfView = 60f;
         return camera;
     }
 

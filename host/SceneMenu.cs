@@ -90,7 +90,7 @@ public static partial class Scene
     {
         Transform panel = Panel(manager, name, view, typeof(HorizontalTransitionAlign));
         var slide = new AnimParams { vec = new Vector3(-ScreenSize.Instance.Width, 0f, 0f), vec2 = Vector3.zero };
-        panel.GetComponent<UIPanel>().Transitions.list = new[] { new EZTransition { name = "Bring In Forward", animParams = new[] { slide } } };
+        panel.GetComponent<UIPanel>().Transitions.list = new[] { new EZTransition { animParams = new[] { slide } } };
         return panel;
     }
 

@@ -79,7 +79,6 @@ public class PlayDetector : MonoBehaviour
         RaycastHit hit;
         if (step.magnitude > 0f && Physics.Raycast(new Ray(lastPosition + Vector3.down * ballRadius, step), out hit, step.magnitude, 1 << 17))
         {
-            ball.velocity = -0.3f * ball.velocity;
             EndPlay(false, "barrier", SoundClips.sfx_GoalMissed);
         }
         else if (ball.isKinematic)
@@ -98,9 +97,15 @@ public class PlayDetector : MonoBehaviour
         lastPosition = position;
     }
 
+    /// <summary>
+    /// The ball stops where the play is decided, so a ball going on into a goal area after the
+    /// play has ended cannot score.
+    /// </summary>
     void EndPlay(bool scored, string reason, SoundClips sound)
     {
         checking = false;
+        ball.velocity = Vector3.zero;
+        ball.isKinematic = true;
         Debug.Log("Play end: " + reason);
         SoundManager.Instance.PlaySoundFX(sound.ToString());
 

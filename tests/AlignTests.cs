@@ -22,12 +22,12 @@ public class AlignTests
         Assert.Equal(hud.transform.position.x + 40f, hud.btn_Pause.transform.position.x, 3);
         Assert.Equal(hud.transform.position.x - 40f, hud.btn_SoundOn.transform.position.x, 3);
 
-        GameObjectPool.Instance.PanelManager_Menu.BringIn("Panel_Profile");
-        scene.Run("wait 0.1");
+        GameObjectPool.Instance.EntityGameManager.BtnBackToMenu();
+        scene.Run("press To_Panel_Profile", "wait 0.1");
         UIPanel profile = GameObjectPool.Instance.PanelManager_Menu.CurrentPanel;
         AnimParams slide = profile.Transitions.list[0].animParams[0];
         Assert.Equal(new[] { -680f, 40f }, new[] { slide.vec.x, slide.vec2.x });
         Assert.Equal(profile.transform.parent.position.x + 40f, profile.transform.position.x, 3);
-        GameObjectPool.Instance.PanelManager_Menu.BringIn("Panel_MainMenu");
+        scene.Run("press BtnBackToMenu");
     }
 }

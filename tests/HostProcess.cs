@@ -1,10 +1,51 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
+
+/// <summary>
+/// The command lists the host tests share, and the reading of what the host printed.
+/// </summary>
+public static class HostCommands
+{
+    /// <summary>
+    /// The game's strings are loaded once, before tests on several threads read them.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void LoadStrings()
+    {
+        Strings.Get(StringsKeys.Button_Ok);
+    }
+
+    public static readonly string[] NewPlayer = { "type Name Tester", "press OkEvent", "press CountryItem(Clone)", "press OkEvent" };
+    public static readonly string[] ToQuickMatch = { "press To_Panel_ModeSelection", "press QuickMatch", "wait 1" };
+    public static readonly string[] ToOnlineModes = { "press To_Panel_ModeSelection", "press To_Panel_OnlineModeSelection" };
+
+    /// <summary>
+    /// Turns that work in either role: on a kick the first tap aims at the spot and the second hits
+    /// the ball at half power, so it lands there; on a save the first tap dives to the spot.
+    /// </summary>
+    public static string[] Turns(int count, string spot)
+    {
+        return Enumerable.Repeat(new[] { "tap " + spot, "wait 0.92", "tap 400 240", "wait 4.5" }, count).SelectMany(t => t).ToArray();
+    }
+
+    /// <summary>
+    /// The output of each show, in order.
+    /// </summary>
+    public static string[] Shows(string output)
+    {
+        return output.Split("state: ").Skip(1).ToArray();
+    }
+}
 
 /// <summary>
 /// Starts the built host/ as its own process, so each run is a fresh game as on a device: commands
@@ -25,14 +66,15 @@ public sealed class HostProcess : IDisposable
     }
 
     /// <summary>
-    /// Sends the commands, then quit, and returns everything the host printed.
+    /// Sends the commands (each a command or a list of them), then quit, and returns everything
+    /// the host printed.
     /// </summary>
-    public string Run(params string[] commands)
+    public string Run(params object[] commands)
     {
         var output = new StringBuilder();
         using (Process process = Start("Host.dll", Concat(_args, "--prefs", PrefsPath), output))
         {
-            foreach (string command in commands)
+            foreach (string command in commands.SelectMany(c => c as IEnumerable<string> ?? new[] { (string)c }))
             {
                 process.StandardInput.WriteLine(command);
             }
@@ -110,6 +152,7 @@ public sealed class HostProcess : IDisposable
 /// </summary>
 public sealed class ServerProcess : IDisposable
 {
+    private static readonly HttpClient Http = new HttpClient();
     private readonly Process _process;
     private readonly StringBuilder _output = new StringBuilder();
     public int Port { get; } = HostProcess.FreePort();
@@ -118,27 +161,51 @@ public sealed class ServerProcess : IDisposable
     public ServerProcess(params string[] args)
     {
         _process = HostProcess.Start("GameServer.dll", HostProcess.Concat(new[] { "--port", Port.ToString() }, args), _output);
-        // Ready once the port takes a connection.
-        for (int i = 0; ; i++)
+        // Ready once it says so: a connection made while HttpListener.Start runs can crash the server.
+        for (int i = 0; !Output.Contains("GameServer on "); i++)
         {
-            try
+            if (i == 200 || _process.HasExited)
             {
-                using (new TcpClient("localhost", Port)) { }
-                return;
+                Dispose();
+                throw new InvalidOperationException("GameServer did not start: " + Output);
             }
-            catch (SocketException)
-            {
-                if (i == 100 || _process.HasExited)
-                {
-                    Dispose();
-                    throw new InvalidOperationException("GameServer did not start: " + Output);
-                }
-                Thread.Sleep(100);
-            }
+            Thread.Sleep(50);
         }
     }
 
     public string Output { get { lock (_output) return _output.ToString(); } }
+
+    /// <summary>
+    /// Posts a form of field names and values to the path, as the game does.
+    /// </summary>
+    public void Post(string path, params string[] fields)
+    {
+        var form = new Dictionary<string, string>();
+        for (int i = 0; i < fields.Length; i += 2)
+        {
+            form[fields[i]] = fields[i + 1];
+        }
+        Http.PostAsync(Url + path, new FormUrlEncodedContent(form)).Result.EnsureSuccessStatusCode();
+    }
+
+    /// <summary>
+    /// Posts a game of the player with these moves, by default the first bundled opponent's
+    /// recorded moves (src/Resources/moves.json).
+    /// </summary>
+    public void PostGame(string name, string moves = null)
+    {
+        if (moves == null)
+        {
+            string bundled = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "moves.json"));
+            moves = JsonDocument.Parse(bundled).RootElement[0].GetProperty("json")[0].GetRawText();
+        }
+        Post("game", "Name", name, "Json", moves);
+    }
+
+    public string Get(string pathAndQuery)
+    {
+        return Http.GetStringAsync(Url + pathAndQuery).Result;
+    }
 
     public void Dispose()
     {

@@ -1,10 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Text.Json;
 using Xunit;
+using static HostCommands;
 
 /// <summary>
 /// The menus' jobs through host/: the cup, tickets, practice, sound, store, rating, links and
@@ -12,30 +9,17 @@ using Xunit;
 /// </summary>
 public class MenuTests
 {
-    static readonly string[] NewPlayer = { "type Name Tester", "press OkEvent", "press CountryItem(Clone)", "press OkEvent" };
-    static readonly string[] ToOnlineModes = { "press To_Panel_ModeSelection", "press To_Panel_OnlineModeSelection" };
-
-    /// <summary>
-    /// One turn: on a kick the tap aims at the top left corner and the second kicks at medium
-    /// power; on a save the tap dives there.
-    /// </summary>
-    static readonly string[] Turn = { "tap 356 251", "wait 0.9", "tap 400 240", "wait 6" };
-
     [Fact]
     public void CupShowsEachRoundUpToTheMedalAndBackLeavesIt()
     {
         using (ServerProcess server = ServerWithBots())
         using (var host = new HostProcess("--server", server.Url, "--seed", "1"))
         {
-            var commands = new List<string>(NewPlayer.Concat(ToOnlineModes)) { "press SetupCup", "wait 2", "show" };
-            for (int match = 0; match < 4; match++)
-            {
-                commands.Add("press StartCup");
-                commands.AddRange(Enumerable.Repeat(Turn, 10).SelectMany(t => t));
-                commands.AddRange(new[] { "show", "press Popup_Button1", "press GoToCupPanel", "show" });
-            }
-            commands.AddRange(new[] { "press QuitMatch", "show", "press SetupCup", "wait 2", "show" });
-            string[] shows = Shows(host.Run(commands.ToArray()));
+            var match = new List<string> { "press StartCup" };
+            match.AddRange(Turns(10, "356 251"));
+            match.AddRange(new[] { "show", "press Popup_Button1", "press GoToCupPanel", "show" });
+            string[] shows = Shows(host.Run(NewPlayer, ToOnlineModes, "press SetupCup", "wait 2", "show", match, match, match, match,
+                "press QuitMatch", "show", "press SetupCup", "wait 2", "show"));
 
             string[] rounds = { "RoundOf8", "QuarterFinal", "SemiFinal", "Final" };
             for (int i = 0; i < 4; i++)
@@ -58,8 +42,8 @@ public class MenuTests
         using (var host = new HostProcess("--server", server.Url))
         {
             string[] leaveCup = { "press SetupCup", "wait 1", "press QuitMatch" };
-            string[] shows = Shows(host.Run(NewPlayer.Concat(ToOnlineModes).Concat(leaveCup).Concat(leaveCup).Concat(leaveCup)
-                .Concat(new[] { "press SetupCup", "show", "press Popup_Button1", "show", "press Popup_Button1", "press BtnBackToMenu", "press To_Panel_Profile", "show" }).ToArray()));
+            string[] shows = Shows(host.Run(NewPlayer, ToOnlineModes, leaveCup, leaveCup, leaveCup,
+                "press SetupCup", "show", "press Popup_Button1", "show", "press Popup_Button1", "press BtnBackToMenu", "press To_Panel_Profile", "show"));
 
             Assert.Contains("Popup_Title: " + Strings.Get(StringsKeys.Buy_Credits_Title), shows[0]);
             Assert.Contains("Popup_Title: " + Strings.Get(StringsKeys.Buy_Credits_Failed_Title), shows[1]);
@@ -70,13 +54,12 @@ public class MenuTests
     [Fact]
     public void PracticeGivesHintsThenTheScoreAndGoesBackToTheMainMenu()
     {
-        using (var host = new HostProcess())
+        using (var host = new HostProcess("--seed", "1"))
         {
-            var commands = new List<string>(NewPlayer) { "press To_Panel_ModeSelection", "press PlayTutorial", "wait 1", "show", "tap 400 240", "wait 0.9", "show" };
-            commands.AddRange(Enumerable.Repeat(new[] { "tap 400 240", "wait 6", "tap 400 240", "wait 0.9" }, 3).SelectMany(t => t));
-            commands.AddRange(new[] { "show", "press BackToMainMenu", "show" });
-            commands.AddRange(new[] { "press To_Panel_ModeSelection", "press PlayTutorial", "wait 1", "tap 400 240", "wait 0.9", "tap 400 240", "wait 6", "show" });
-            string[] shows = Shows(host.Run(commands.ToArray()));
+            string[] kick = { "tap 400 240", "wait 6", "tap 400 240", "wait 0.9" };
+            string[] shows = Shows(host.Run(NewPlayer, "press To_Panel_ModeSelection", "press PlayTutorial", "wait 1", "show", "tap 400 240", "wait 0.9", "show",
+                kick, kick, kick, "show", "press BackToMainMenu", "show",
+                "press To_Panel_ModeSelection", "press PlayTutorial", "wait 1", "tap 400 240", "wait 0.9", "tap 400 240", "wait 6", "show"));
 
             Assert.Contains("txt_Tutorial: " + Strings.Get(StringsKeys.Tutorial_TouchTheScreen), shows[0]);
             Assert.Contains("txt_Tutorial: " + Strings.Get(StringsKeys.Tutorial_TouchTheBall), shows[1]);
@@ -92,9 +75,8 @@ public class MenuTests
     {
         using (var host = new HostProcess())
         {
-            string[] first = Shows(host.Run(NewPlayer.Concat(new[] { "show", "press ToogleSound", "show" }).ToArray()));
-            string[] next = Shows(host.Run("show", "press ToogleSound", "show", "press To_Panel_ModeSelection", "press QuickMatch",
-                "wait 1", "press ToogleSound", "press Pause", "press QuitMatch", "show"));
+            string[] first = Shows(host.Run(NewPlayer, "show", "press ToogleSound", "show"));
+            string[] next = Shows(host.Run("show", "press ToogleSound", "show", ToQuickMatch, "press ToogleSound", "press Pause", "press QuitMatch", "show"));
 
             Assert.Contains("sounds: sfx_ThemeTrack", first[0]);
             Assert.DoesNotContain("sfx_ThemeTrack", first[1]);
@@ -111,8 +93,8 @@ public class MenuTests
         using (ServerProcess server = ServerWithBots())
         using (var host = new HostProcess("--server", server.Url, "--seed", "1"))
         {
-            string output = host.Run(NewPlayer.Concat(new[] { "press Btn_Clik_BuyNoAds", "show", "press Popup_Button1" }).Concat(ToOnlineModes)
-                .Concat(new[] { "press RankedMatch", "wait 2" }).Concat(Enumerable.Repeat(Turn, 10).SelectMany(t => t)).Concat(new[] { "show" }).ToArray());
+            string output = host.Run(NewPlayer, "press Btn_Clik_BuyNoAds", "show", "press Popup_Button1", ToOnlineModes,
+                "press RankedMatch", "wait 2", Turns(10, "356 251"), "show");
             string[] shows = Shows(output);
 
             Assert.Contains("Popup_Title: " + Strings.Get(StringsKeys.Store_PurchaseFailed_Title), shows[0]);
@@ -144,7 +126,7 @@ public class MenuTests
     {
         using (var host = new HostProcess("--language", language))
         {
-            string[] shows = Shows(host.Run(NewPlayer.Concat(new[] { "show", "press To_Panel_ModeSelection", "show" }).ToArray()));
+            string[] shows = Shows(host.Run(NewPlayer, "show", "press To_Panel_ModeSelection", "show"));
 
             Assert.Contains("MainMenu_PlayButton: " + play, shows[0]);
             Assert.Contains("ModeSelec_ModeSelectionLabel: Select Mode", shows[1]);
@@ -154,21 +136,10 @@ public class MenuTests
     static ServerProcess ServerWithBots()
     {
         var server = new ServerProcess();
-        string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "moves.json"));
-        string moves = JsonDocument.Parse(json).RootElement[0].GetProperty("json")[0].GetRawText();
-        using (var http = new HttpClient())
+        for (int i = 0; i < 16; i++)
         {
-            for (int i = 0; i < 16; i++)
-            {
-                var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "Name", "Bot" + i }, { "Json", moves } });
-                http.PostAsync(server.Url + "game", form).Result.EnsureSuccessStatusCode();
-            }
+            server.PostGame("Bot" + i);
         }
         return server;
-    }
-
-    static string[] Shows(string output)
-    {
-        return output.Split("state: ").Skip(1).ToArray();
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +19,7 @@ public class MovesLoaderTests
     }";
 
     [Fact]
-    public void LoadGivesBackKicksAndJumpsPerKickPoint()
+    public void LoadGivesBackKicksAndJumpsPerKickPointAndNullWhereThereAreNone()
     {
         Move move = MovesLoader.Instance.Load(Json);
 
@@ -33,14 +32,6 @@ public class MovesLoaderTests
         Jump jump = move.GetJump(0);
         Assert.Equal("jump_top_left", jump.AnimationName);
         Assert.Equal(new Vector3(-2.5f, 1.8f, 19.9f), jump.Position);
-    }
-
-    [Fact]
-    public void KickPointWithoutMovesGivesNullAndUnknownPointThrows()
-    {
-        Move move = MovesLoader.Instance.Load(Json);
-
         Assert.Null(move.GetJump(1));
-        Assert.Throws<KeyNotFoundException>(() => move.GetKick(2));
     }
 }

@@ -1,5 +1,5 @@
-using System.Linq;
 using Xunit;
+using static HostCommands;
 
 /// <summary>
 /// Play through host/ with taps only. On the 800x480 screen the goal's areas lie at x 356 (left),
@@ -8,28 +8,6 @@ using Xunit;
 /// </summary>
 public class PlayTests
 {
-    static readonly string[] Register = { "type Name Tester", "press OkEvent", "press CountryItem(Clone)", "press OkEvent" };
-    static readonly string[] ToQuickMatch = { "press To_Panel_ModeSelection", "press QuickMatch", "wait 1" };
-
-    /// <summary>
-    /// A turn: the kick aims at the spot and taps the ball when the power bar is at 0.5; as keeper
-    /// the tap dives to the spot and the ball tap falls on the flight, where it does nothing.
-    /// </summary>
-    static string[] Turn(string spot, bool showAfterGoal = false)
-    {
-        return new[] { "tap " + spot, "wait 0.92", "tap 400 240", "wait 3", showAfterGoal ? "show" : "wait 0", "wait 1.5" };
-    }
-
-    static string[] Commands(params object[] parts)
-    {
-        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
-    }
-
-    static string[] Shows(string output)
-    {
-        return output.Split("state: ").Skip(1).ToArray();
-    }
-
     [Fact]
     public void QuickMatchPlayedWithTapsEndsOnTheEndScreenWithRetryAndMenu()
     {
@@ -37,10 +15,10 @@ public class PlayTests
         {
             // Seed 3: Luca kicks first. A dive the wrong way, a goal top left, a dive, a kick into
             // the barrier, the save, and the player's third kick, over the bar.
-            string output = host.Run(Commands(Register, ToQuickMatch,
-                Turn("356 251"), Turn("356 251", true), Turn("356 229"), Turn("400 200"), Turn("356 229"), Turn("400 320"), "show",
-                "press btn_Retry", "wait 1", "show",
-                Enumerable.Range(0, 12).SelectMany(i => Turn("444 251")).ToArray(), "show", "press QuitMatch", "show"));
+            string output = host.Run(NewPlayer, ToQuickMatch, Turns(1, "356 251"),
+                "tap 356 251", "wait 0.92", "tap 400 240", "wait 3", "show", "wait 1.5",
+                Turns(1, "356 229"), Turns(1, "400 200"), Turns(1, "356 229"), Turns(1, "400 320"), "show",
+                "press btn_Retry", "wait 1", "show", Turns(12, "444 251"), "show", "press QuitMatch", "show");
             string[] shows = Shows(output);
 
             Assert.Contains("Play end: goal", output);
@@ -70,10 +48,10 @@ public class PlayTests
     {
         using (var host = new HostProcess("--seed", "3"))
         {
-            string[] shows = Shows(host.Run(Commands(Register, ToQuickMatch,
+            string[] shows = Shows(host.Run(NewPlayer, ToQuickMatch,
                 "key Escape", "tap 356 251", "show", "press Resume", "wait 1", "show",
                 "tap 356 251", "wait 0.7", "key Escape", "show",
-                "wait 4", "key Escape", "show", "press QuitMatch", "show")));
+                "wait 4", "key Escape", "show", "press QuitMatch", "show"));
 
             Assert.StartsWith("GKState", shows[0]);
             Assert.Contains("Pause_ResumeButton: Resume", shows[0]);
@@ -95,8 +73,8 @@ public class PlayTests
     {
         using (var host = new HostProcess())
         {
-            string output = host.Run(Commands("key Escape", "show", Register,
-                "press To_Panel_ModeSelection", "key Escape", "show", "key Escape", "show", "press Popup_Button1"));
+            string output = host.Run("key Escape", "show", NewPlayer,
+                "press To_Panel_ModeSelection", "key Escape", "show", "key Escape", "show", "press Popup_Button1");
             string[] shows = Shows(output);
 
             Assert.Contains("panel: Panel_SelectPlayerName", shows[0]);

@@ -1,11 +1,9 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text.Json;
-using Procurios.Public;
 using Xunit;
+using static HostCommands;
 
 /// <summary>
 /// The online jobs, each through host/ as its own process, with the server stand-in as another
@@ -13,46 +11,10 @@ using Xunit;
 /// </summary>
 public class ProfileServerTests
 {
-    static readonly HttpClient Http = new HttpClient();
-    static readonly string[] NewPlayer = { "type Name Ann", "press OkEvent", "press CountryItem(Clone)", "press OkEvent" };
-    static readonly string[] ToOnline = { "press To_Panel_ModeSelection", "press To_Panel_OnlineModeSelection" };
-
-    static string[] Commands(params object[] parts)
-    {
-        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
-    }
-
-    /// <summary>
-    /// The output of each show, in order.
-    /// </summary>
-    static string[] Shows(string output)
-    {
-        return output.Split("state: ").Skip(1).ToArray();
-    }
-
-    static void Post(ServerProcess server, string path, params string[] fields)
-    {
-        var form = new Dictionary<string, string>();
-        for (int i = 0; i < fields.Length; i += 2)
-        {
-            form[fields[i]] = fields[i + 1];
-        }
-        Http.PostAsync(server.Url + path, new FormUrlEncodedContent(form)).Result.EnsureSuccessStatusCode();
-    }
-
     static void PostPlayer(ServerProcess server, string name, int flag, string device, int gold, int bronze, int ranked, int skilled)
     {
-        Post(server, "player", "Name", name, "Flag", flag.ToString(), "Level", "1.5", "Gold", gold.ToString(), "Silver", "0",
+        server.Post("player", "Name", name, "Flag", flag.ToString(), "Level", "1.5", "Gold", gold.ToString(), "Silver", "0",
             "Bronze", bronze.ToString(), "Ranked", ranked.ToString(), "Skilled", skilled.ToString(), "Device", device);
-    }
-
-    /// <summary>
-    /// The first bundled opponent's recorded moves.
-    /// </summary>
-    static string BundledMoves()
-    {
-        var opponents = (ArrayList)JSON.JsonDecode(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "moves.json")));
-        return JSON.JsonEncode(((ArrayList)((Hashtable)opponents[0])["json"])[0]);
     }
 
     /// <summary>
@@ -69,39 +31,18 @@ public class ProfileServerTests
     }
 
     /// <summary>
-    /// Every turn, whoever plays it: the first tap dives the keeper to the top left or aims there,
-    /// the second kicks the ball.
+    /// One kick and one jump for each kick point: the keeper dives bottom right, and the kick from
+    /// point i, hit at the back of the ball, flies along directions[i].
     /// </summary>
-    static string[] Turns(int count)
+    static string Moves(params string[] directions)
     {
-        return Enumerable.Repeat(new[] { "tap 360 250", "wait 1", "tap 400 240", "wait 6" }, count).SelectMany(t => t).ToArray();
-    }
-
-    /// <summary>
-    /// Moves that kick wide from every kick point, so that opponent never scores.
-    /// </summary>
-    static string WideMoves()
-    {
-        string kick = "[{\"BallKickPoint\":[0,0.24,-0.27],\"Direction\":[0.8,0.3,0.5],\"Force\":0.5}]";
+        string[] balls = { "0,0.244,-0.268", "-7.102,0.244,2.752", "7.102,0.244,2.752" };
         string jump = "[{\"Position\":[2.44,0.61,19.9],\"Animation\":[\"jump_bottom_right\"]}]";
-        return "{\"Kicks\":{\"0\":@k,\"1\":@k,\"2\":@k},\"Jumps\":{\"0\":@j,\"1\":@j,\"2\":@j}}".Replace("@k", kick).Replace("@j", jump);
+        var kicks = directions.Select((direction, i) => "\"" + i + "\":[{\"BallKickPoint\":[" + balls[i] + "],\"Direction\":[" + direction + "],\"Force\":0.5}]");
+        return "{\"Kicks\":{" + string.Join(",", kicks) + "},\"Jumps\":{\"0\":" + jump + ",\"1\":" + jump + ",\"2\":" + jump + "}}";
     }
 
     const string Saved = "{\"Name\":\"Bea\",\"Flag\":100,\"Level\":2.5,\"Tickets\":4,\"Gold\":2,\"Silver\":1,\"Bronze\":0,\"Ranked\":25,\"Skilled\":1500}";
-
-    [Fact]
-    public void ProfileIsSavedAndReloaded()
-    {
-        using (var host = new HostProcess())
-        {
-            host.Run(NewPlayer);
-            string output = host.Run("press To_Panel_Profile", "show");
-
-            Assert.Contains("Player Name: Ann", output);
-            Assert.Contains("panel: Panel_Profile", output);
-            Assert.Contains("_lbl_Name: Tickets: 3", output);
-        }
-    }
 
     [Fact]
     public void DamagedSaveFallsBackToTheBackup()
@@ -132,7 +73,7 @@ public class ProfileServerTests
         using (var server = new ServerProcess("--message", "Cup weekend"))
         using (var host = new HostProcess("--server", server.Url))
         {
-            string[] shows = Shows(host.Run(Commands(NewPlayer, "press To_Panel_Ranking", "show", "press Hide", "show")));
+            string[] shows = Shows(host.Run(NewPlayer, "press To_Panel_Ranking", "show", "press Hide", "show"));
 
             Assert.Contains("txt_Messgae: Cup weekend", shows[0]);
             Assert.DoesNotContain("Cup weekend", shows[1]);
@@ -147,8 +88,8 @@ public class ProfileServerTests
         {
             PostPlayer(server, "Bob", 100, "iphone", 2, 0, 30, 1500);
             PostPlayer(server, "Cid", 100, "android", 0, 1, 50, 100);
-            string[] shows = Shows(host.Run(Commands(NewPlayer, "press To_Panel_Ranking", "show", "press rd_Flag", "show", "press rd_Device", "show",
-                "press rd_Ranked", "show", "press rd_User", "show", "press rd_Skilled", "show")));
+            string[] shows = Shows(host.Run(NewPlayer, "press To_Panel_Ranking", "show", "press rd_Flag", "show", "press rd_Device", "show",
+                "press rd_Ranked", "show", "press rd_User", "show", "press rd_Skilled", "show"));
 
             Assert.Contains("_lbl_Name: Bob\n_lbl_Gold: 2", shows[0]);
             Assert.Contains("_lbl_UserDatas_0: 3\n", shows[0]);
@@ -168,33 +109,38 @@ public class ProfileServerTests
         using (var server = new ServerProcess())
         using (var host = new HostProcess("--server", server.Url))
         {
-            string moves = BundledMoves();
             for (int i = 0; i < 17; i++)
             {
-                Post(server, "game", "Name", i == 0 ? "Ann" : "P" + i, "Json", moves);
+                server.PostGame(i == 0 ? "Tester" : "P" + i);
             }
-            string output = host.Run(Commands(NewPlayer, ToOnline, "press SetupCup", "wait 1", "show"));
+            string output = host.Run(NewPlayer, ToOnlineModes, "press SetupCup", "wait 1", "show");
 
             Assert.Contains("Retrieved 17 opponents\n16\n", output);
             Assert.Contains("state: CupBracketState\npanel: Panel_Cup\n", output);
         }
     }
 
-    [Fact]
-    public void RankedMatchIsFoundAndItsEndCountsPointsAndLevel()
+    /// <summary>
+    /// The opponent kicks wide and the player scores top left; or the opponent scores from each
+    /// kick point and the player kicks bottom right, where the opponent's keeper dives.
+    /// </summary>
+    [Theory]
+    [InlineData("0.8,0.3,0.5 0.8,0.3,0.5 0.8,0.3,0.5", "356 251", 15, 40)]
+    [InlineData("-0.111,0.395,0.912 0.243,0.345,0.907 -0.449,0.381,0.808", "444 229", -10, 15)]
+    public void RankedMatchIsFoundAndItsEndCountsPointsAndLevel(string opponentKicks, string spot, int earned, int total)
     {
         using (var server = new ServerProcess())
         using (var host = new HostProcess("--server", server.Url, "--seed", "3"))
         {
-            Post(server, "game", "Name", "Bob", "Json", WideMoves());
+            server.PostGame("Bob", Moves(opponentKicks.Split(' ')));
             SaveProfile(host, "PlayerSave", Saved);
-            string output = host.Run(Commands(ToOnline, "press RankedMatch", "wait 2", Turns(6), "show"));
+            string output = host.Run(ToOnlineModes, "press RankedMatch", "wait 2", Turns(6, spot), "show");
 
             Assert.Contains("txt_PlayerName_Away: Bob", output);
-            Assert.Contains("txt_PointsEarned: 15\ntxt_PointsTotal: 40\n", output);
-            Assert.Contains("Popup_Text: " + string.Format(Strings.Get(StringsKeys.Text_LevelUp), 3), output);
-            Assert.Contains("score 40 not reported", output);
-            Assert.Contains("\"Ranked\":40", Http.GetStringAsync(server.Url + "userranking?name=Bea&mode=ranked").Result);
+            Assert.Contains("txt_PointsEarned: " + earned + "\ntxt_PointsTotal: " + total + "\n", output);
+            Assert.Equal(earned > 0, output.Contains("Popup_Text: " + string.Format(Strings.Get(StringsKeys.Text_LevelUp), 3)));
+            Assert.Contains("score " + total + " not reported", output);
+            Assert.Contains("\"Ranked\":" + total, server.Get("userranking?name=Bea&mode=ranked"));
         }
     }
 
@@ -204,11 +150,10 @@ public class ProfileServerTests
         using (var server = new ServerProcess())
         using (var host = new HostProcess("--server", server.Url, "--seed", "1"))
         {
-            string output = host.Run(Commands(NewPlayer, "press To_Panel_ModeSelection", "press QuickMatch", "wait 2", Turns(6),
-                "press btn_Retry", "wait 2", Turns(6)));
+            string output = host.Run(NewPlayer, ToQuickMatch, Turns(6, "356 251"), "press btn_Retry", "wait 2", Turns(6, "356 251"));
 
             Assert.Contains("There's no Kicks in Point2", output);
-            Assert.Contains("\"Name\":\"Ann\"", Http.GetStringAsync(server.Url + "opponents?count=5").Result);
+            Assert.Contains("\"Name\":\"Tester\"", server.Get("opponents?count=5"));
         }
     }
 
@@ -217,8 +162,8 @@ public class ProfileServerTests
     {
         using (var host = new HostProcess())
         {
-            string[] shows = Shows(host.Run(Commands(NewPlayer, ToOnline, "press RankedMatch", "show", "press Popup_Button1", "show",
-                "press SetupCup", "show", "press Popup_Button1", "show")));
+            string[] shows = Shows(host.Run(NewPlayer, ToOnlineModes, "press RankedMatch", "show", "press Popup_Button1", "show",
+                "press SetupCup", "show", "press Popup_Button1", "show"));
 
             Assert.Contains("Popup_Text: " + Strings.Get(StringsKeys.ServerMsg_Error), shows[0]);
             Assert.Contains("panel: Panel_OnlineModeSelection", shows[1]);

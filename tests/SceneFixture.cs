@@ -21,7 +21,7 @@ public sealed class SceneFixture : IDisposable
         Constants.ServerUrl = "http://localhost:" + HostProcess.FreePort() + "/";
         Scene.Build();
         Program.Frames(Program.FramesPerCommand);
-        Run("type Name Tester", "press OkEvent", "press CountryItem(Clone)", "press OkEvent");
+        Run(HostCommands.NewPlayer);
     }
 
     /// <summary>

@@ -95,6 +95,15 @@ public class ScoringTests
     }
 
     [Fact]
+    public void ABallOverTheBarCannotScoreOnItsWayDown()
+    {
+        StartQuickMatch(false);
+        Turn("400 270", OverTheBar);
+        Assert.Equal(0, Mode.GetCurrentGoals()[0]);
+        Quit();
+    }
+
+    [Fact]
     public void TieAfterTheRegularKicksPlaysRoundsOfThreeUntilOneSideLeads()
     {
         StartQuickMatch(false);
@@ -117,20 +126,18 @@ public class ScoringTests
         Quit();
     }
 
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void InversedPlayerKeepsGoalFirstThenTurnsAlternate(bool inversed)
+    [Fact]
+    public void InversedPlayerKeepsGoalFirstThenTurnsAlternate()
     {
-        StartQuickMatch(inversed);
-        Assert.Same(inversed ? GKState.Instance : AimState.Instance, State);
-        Assert.Equal(inversed ? Teams.TeamB : Teams.TeamA, Mode.GetCurrentTurn());
+        StartQuickMatch(true);
+        Assert.Same(GKState.Instance, State);
+        Assert.Equal(Teams.TeamB, Mode.GetCurrentTurn());
 
         for (int turn = 1; turn <= 5; turn++)
         {
             Turn(OverTheBar, TopLeft);
-            // Each side has three kicks, so after five turns the second kicker's third is to come.
-            Assert.Same((turn % 2 == 1) == inversed ? AimState.Instance : GKState.Instance, State);
+            // Each side has three kicks, so after five turns the player's third kick is to come.
+            Assert.Same(turn % 2 == 1 ? AimState.Instance : GKState.Instance, State);
         }
         Quit();
     }

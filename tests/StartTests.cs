@@ -1,9 +1,9 @@
-using System.Linq;
 using Xunit;
+using static HostCommands;
 
 /// <summary>
 /// The start through host/: a new player gives a name and a country; the next start goes straight
-/// to the main menu.
+/// to the main menu with the saved profile.
 /// </summary>
 public class StartTests
 {
@@ -21,14 +21,10 @@ public class StartTests
             Assert.Contains("panel: Panel_SelectCountry", shows[2]);
             Assert.Contains("panel: Panel_MainMenu", shows[3]);
 
-            string next = host.Run("show");
+            string next = host.Run("show", "press To_Panel_Profile", "show");
             Assert.Contains("Player Name: Striker", next);
             Assert.Contains("panel: Panel_MainMenu", Shows(next)[0]);
+            Assert.Contains("_lbl_Name: Tickets: 3\n_lbl_Gold: 0\n_lbl_Silver: 0\n_lbl_Bronze: 0\n", Shows(next)[1]);
         }
-    }
-
-    static string[] Shows(string output)
-    {
-        return output.Split("state: ").Skip(1).ToArray();
     }
 }

@@ -25,12 +25,11 @@ public class SpriteText : MonoBehaviour
 
 /// <summary>
 /// A sprite with named animations. There is no atlas here: an animation is known by its name, and
-/// one played by index is named by that number. CurrentAnim (own) is the one playing.
+/// one played by index is named by that number. CurrentAnim (own) is the one playing. Nothing is
+/// drawn, so hiding changes nothing.
 /// </summary>
 public class PackedSprite : MonoBehaviour
 {
-    private bool _hidden;
-
     public string CurrentAnim { get; private set; }
 
     public void PlayAnim(string name)
@@ -45,12 +44,6 @@ public class PackedSprite : MonoBehaviour
 
     public void Hide(bool tf)
     {
-        _hidden = tf;
-    }
-
-    public bool IsHidden()
-    {
-        return _hidden;
     }
 }
 

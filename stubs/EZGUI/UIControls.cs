@@ -38,11 +38,6 @@ public class UIStateToggleBtn : UIControl
 
     public int StateNum { get; private set; }
 
-    public string StateName
-    {
-        get { return states[StateNum]; }
-    }
-
     public void SetToggleState(int s)
     {
         StateNum = s;

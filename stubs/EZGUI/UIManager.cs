@@ -4,7 +4,7 @@ using UnityEngine;
 public delegate void PointerInfoDelegate(POINTER_INFO ptr);
 
 /// <summary>
-/// What the pointer did this frame and where on the screen.
+/// What the pointer did this frame.
 /// </summary>
 public struct POINTER_INFO
 {
@@ -15,7 +15,6 @@ public struct POINTER_INFO
     }
 
     public INPUT_EVENT evt;
-    public Vector3 devicePos;
 }
 
 /// <summary>
@@ -44,7 +43,7 @@ public class UIManager : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0) && !blockInput && _nonUIHitDelegates != null)
         {
-            _nonUIHitDelegates(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, devicePos = Input.mousePosition });
+            _nonUIHitDelegates(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
         }
     }
 }

@@ -62,7 +62,6 @@ public class EZTransitionList
 /// </summary>
 public class EZTransition
 {
-    public string name;
     public AnimParams[] animParams = new AnimParams[0];
 }
 

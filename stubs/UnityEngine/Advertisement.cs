@@ -20,7 +20,6 @@ public static class Advertisement
     public static bool IsReady() { return IsReady(null); }
     public static bool IsReady(string placementId) { return false; }
     public static void Show() { Show(null, null); }
-    public static void Show(string placementId) { Show(placementId, null); }
 
     // With no ad ready, showing fails, as the ads library answers then.
     public static void Show(string placementId, ShowOptions options)

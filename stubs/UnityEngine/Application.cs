@@ -50,7 +50,6 @@ public static class Debug
     public static void LogException(Exception exception) { LogError(exception); }
 
     // Editor-only drawing: nothing to see without the editor.
-    public static void DrawRay(Vector3 start, Vector3 dir) { }
     public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 }
 
@@ -65,7 +64,5 @@ public static class Gizmos
 [AttributeUsage(AttributeTargets.Class)]
 public sealed class AddComponentMenu : Attribute
 {
-    public AddComponentMenu(string menuName) { componentMenu = menuName; }
-
-    public string componentMenu { get; }
+    public AddComponentMenu(string menuName) { }
 }

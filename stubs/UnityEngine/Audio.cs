@@ -46,7 +46,5 @@ public class Animator : Behaviour
     // Own: the state last played.
     public string CurrentState { get; private set; }
 
-    public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-    public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
-    public void Play(string stateName, int layer, float normalizedTime) { CurrentState = stateName; }
+    public void Play(string stateName) { CurrentState = stateName; }
 }

@@ -13,10 +13,10 @@ public static class Engine
 
     internal static readonly List<GameObject> Objects = new List<GameObject>();
     internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
-    internal static readonly List<KeyValuePair<Object, float>> Doomed = new List<KeyValuePair<Object, float>>();
+    internal static readonly List<Object> Doomed = new List<Object>();
     private static readonly Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-    // Runs one frame of 1/60 s: Start, Update, coroutines, FixedUpdate and physics, LateUpdate.
+    // Runs one frame of 1/60 s: Start, Update, coroutines, FixedUpdate and physics.
     public static void Frame()
     {
         Time.Advance();
@@ -43,14 +43,10 @@ public static class Engine
             Send(live, "FixedUpdate");
             Physics.Step(Time.deltaTime);
         }
-        Send(live, "LateUpdate");
-        foreach (KeyValuePair<Object, float> d in Doomed.ToArray())
+        foreach (Object d in Doomed.ToArray())
         {
-            if (d.Value <= Time.time)
-            {
-                Doomed.Remove(d);
-                DestroyNow(d.Key);
-            }
+            Doomed.Remove(d);
+            DestroyNow(d);
         }
         Input.EndFrame();
     }
@@ -106,14 +102,14 @@ public static class Engine
             m._awoken = true;
             Call(m, "Awake");
         }
-        if (m.enabled && m._gameObject._live && !m._destroyed)
+        if (m._gameObject._live && !m._destroyed)
         {
             Call(m, "OnEnable");
         }
     }
 
     // Brings the object and its children in line with activeInHierarchy: Awake and OnEnable
-    // when they become active, OnDisable (and their coroutines end) when they stop.
+    // when they become active, their coroutines end when they stop.
     internal static void Sync(GameObject go)
     {
         bool now = go.activeInHierarchy;
@@ -128,10 +124,6 @@ public static class Engine
                 }
                 else
                 {
-                    if (m._awoken && m.enabled)
-                    {
-                        Call(m, "OnDisable");
-                    }
                     StopCoroutines(c => c.Owner == m);
                 }
             }
@@ -166,15 +158,7 @@ public static class Engine
         {
             if (c is MonoBehaviour m)
             {
-                if (m._awoken && m.enabled && m._gameObject._live)
-                {
-                    Call(m, "OnDisable");
-                }
                 StopCoroutines(r => r.Owner == m);
-                if (m._awoken)
-                {
-                    Call(m, "OnDestroy");
-                }
             }
             c._gameObject._components.Remove(c);
         }
@@ -217,7 +201,6 @@ public static class Time
 
     public static float timeScale { get { return _timeScale; } set { _timeScale = Mathf.Max(0f, value); } }
     public static float deltaTime { get { return Engine.FrameTime * _timeScale; } }
-    public static float fixedDeltaTime { get { return deltaTime; } }
     public static float time { get; private set; }
     public static float realtimeSinceStartup { get; private set; }
     public static int frameCount { get; private set; }
@@ -234,7 +217,6 @@ public static class Input
 {
     private static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
     private static bool _down;
-    private static bool _up;
 
     public static Vector3 mousePosition { get; private set; }
 
@@ -249,13 +231,10 @@ public static class Input
     public static void Key(KeyCode key) { Keys.Add(key); }
 
     public static bool GetMouseButtonDown(int button) { return button == 0 && _down; }
-    public static bool GetMouseButton(int button) { return button == 0 && _down; }
-    public static bool GetMouseButtonUp(int button) { return button == 0 && _up; }
     public static bool GetKeyDown(KeyCode key) { return Keys.Contains(key); }
 
     internal static void EndFrame()
     {
-        _up = _down;
         _down = false;
         Keys.Clear();
     }
@@ -263,16 +242,5 @@ public static class Input
 
 public enum KeyCode
 {
-    None = 0,
-    Backspace = 8,
-    Tab = 9,
-    Return = 13,
-    Escape = 27,
-    Space = 32,
-    UpArrow = 273,
-    DownArrow = 274,
-    RightArrow = 275,
-    LeftArrow = 276,
-    Menu = 319,
-    Mouse0 = 323
+    Escape = 27
 }

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Mathf, Random, Vector2, Vector3, Quaternion, Color, Ray.
+// Stands in for the Unity engine: Mathf, Random, Vector3, Quaternion, Color, Ray.
 using System;
 using System.Globalization;
 
@@ -31,16 +31,8 @@ public static class Mathf
     public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
     public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
     public static float Floor(float f) { return (float)Math.Floor(f); }
-    public static float Round(float f) { return (float)Math.Round(f); }
-    public static int FloorToInt(float f) { return (int)Math.Floor(f); }
     public static int RoundToInt(float f) { return (int)Math.Round(f); }
     public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-    public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-    public static float PingPong(float t, float length)
-    {
-        t = Repeat(t, length * 2f);
-        return length - Abs(t - length);
-    }
 }
 
 public static class Random
@@ -48,26 +40,8 @@ public static class Random
     private static System.Random _rng = new System.Random();
 
     public static void InitState(int seed) { _rng = new System.Random(seed); }
-    public static float value { get { return (float)_rng.NextDouble(); } }
     public static float Range(float min, float max) { return min + (max - min) * (float)_rng.NextDouble(); }
     public static int Range(int min, int max) { return max > min ? _rng.Next(min, max) : min; }
-}
-
-public struct Vector2
-{
-    public float x, y;
-
-    public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-    public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-    public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
-
-    public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-    public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-    public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-    public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-    public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-    public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y); }
 }
 
 public struct Vector3
@@ -75,16 +49,13 @@ public struct Vector3
     public float x, y, z;
 
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 
     public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
     public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
     public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
     public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
     public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-    public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
     public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-    public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
     public float this[int index]
     {
@@ -139,19 +110,6 @@ public struct Quaternion
     public static Quaternion Euler(float x, float y, float z)
     {
         return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
-    }
-    public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
-    public Vector3 eulerAngles
-    {
-        get
-        {
-            float ex = Mathf.Asin(Mathf.Clamp(2f * (w * x - y * z), -1f, 1f));
-            float ey = Mathf.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y));
-            float ez = Mathf.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z));
-            return new Vector3(Mathf.Repeat(ex * Mathf.Rad2Deg, 360f), Mathf.Repeat(ey * Mathf.Rad2Deg, 360f), Mathf.Repeat(ez * Mathf.Rad2Deg, 360f));
-        }
-        set { this = Euler(value); }
     }
 
     public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
@@ -223,7 +181,6 @@ public struct Color
     public static Color green { get { return new Color(0f, 1f, 0f); } }
     public static Color blue { get { return new Color(0f, 0f, 1f); } }
     public static Color white { get { return new Color(1f, 1f, 1f); } }
-    public static Color black { get { return new Color(0f, 0f, 0f); } }
     public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f); } }
     public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 

@@ -17,16 +17,12 @@ public class MonoBehaviour : Behaviour
     }
 
     public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-    public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
     public Coroutine StartCoroutine(string methodName, object value)
     {
-        object routine = value == null ? Engine.Call(this, methodName) : Engine.Call(this, methodName, value);
-        return routine is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
+        return Engine.Call(this, methodName, value) is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
     }
 
     public void StopCoroutine(string methodName) { Engine.StopCoroutines(c => c.Owner == this && c.Name == methodName); }
-    public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(c => c == routine); }
-    public void StopAllCoroutines() { Engine.StopCoroutines(c => c.Owner == this); }
 }
 
 public class YieldInstruction

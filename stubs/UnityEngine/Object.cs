@@ -32,15 +32,6 @@ public class Object
     public override int GetHashCode() { return base.GetHashCode(); }
 
     public static Object Instantiate(Object original) { return Clone(original); }
-    public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-    {
-        Object o = Clone(original);
-        Transform t = o is GameObject g ? g.transform : ((Component)o).transform;
-        t.position = position;
-        t.rotation = rotation;
-        return o;
-    }
 
     // Clones the hierarchy of a GameObject (or of a component's object) and points the clones'
     // references into the original hierarchy, also inside arrays and lists, at their clones.
@@ -125,18 +116,14 @@ public class Object
         return e is Object o && map.ContainsKey(o) ? map[o] : e;
     }
 
-    public static void Destroy(Object obj) { Destroy(obj, 0f); }
-    public static void Destroy(Object obj, float t)
+    public static void Destroy(Object obj)
     {
         if ((object)obj != null)
         {
-            Engine.Doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+            Engine.Doomed.Add(obj);
         }
     }
-    public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-    public static void DontDestroyOnLoad(Object target) { }
 
-    public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
     public static T[] FindObjectsOfType<T>() where T : Object
     {
         return Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g._components.OfType<T>()).ToArray();
@@ -151,7 +138,6 @@ public sealed class GameObject : Object
     internal bool _live = true;
     internal bool _asset;
 
-    public GameObject() : this("New Game Object") { }
     public GameObject(string name, params Type[] components)
     {
         _name = name;
@@ -184,8 +170,6 @@ public sealed class GameObject : Object
         }
     }
 
-    public bool CompareTag(string value) { return tag == value; }
-
     public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
     public Component AddComponent(Type componentType)
     {
@@ -201,8 +185,6 @@ public sealed class GameObject : Object
 
     public T GetComponent<T>() { return _components.OfType<T>().FirstOrDefault(); }
     public Component GetComponent(Type type) { return _components.FirstOrDefault(type.IsInstanceOfType); }
-    public T[] GetComponents<T>() { return _components.OfType<T>().ToArray(); }
-    public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
     public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
     public T[] GetComponentsInChildren<T>(bool includeInactive)
     {
@@ -216,11 +198,6 @@ public sealed class GameObject : Object
             }
         }
         return found.ToArray();
-    }
-    public T GetComponentInParent<T>()
-    {
-        T c = GetComponent<T>();
-        return c != null || _transform._parent == null ? c : _transform._parent.gameObject.GetComponentInParent<T>();
     }
 
     // Finds an active object by name, or by a path of names ("a/b").
@@ -237,11 +214,6 @@ public sealed class GameObject : Object
         }
         return null;
     }
-    public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-    public static GameObject[] FindGameObjectsWithTag(string tag)
-    {
-        return Engine.Objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-    }
 }
 
 public class Component : Object
@@ -254,35 +226,20 @@ public class Component : Object
 
     internal virtual void OnCloned() { }
 
-    public bool CompareTag(string value) { return _gameObject.tag == value; }
     public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
     public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-    public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-    public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
     public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
     public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-    public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
+    internal T[] GetComponents<T>() { return _gameObject._components.OfType<T>().ToArray(); }
+    internal T GetComponentInParent<T>()
+    {
+        T c = GetComponent<T>();
+        return c != null || transform._parent == null ? c : transform._parent.GetComponentInParent<T>();
+    }
 }
 
 public class Behaviour : Component
 {
-    private bool _enabled = true;
-
-    public bool enabled
-    {
-        get { return _enabled; }
-        set
-        {
-            if (_enabled != value)
-            {
-                _enabled = value;
-                if (this is MonoBehaviour m && m._awoken && _gameObject._live)
-                {
-                    Engine.Call(m, value ? "OnEnable" : "OnDisable");
-                }
-            }
-        }
-    }
-
-    public bool isActiveAndEnabled { get { return _enabled && _gameObject.activeInHierarchy; } }
+    public bool enabled { get { return true; } }
+    public bool isActiveAndEnabled { get { return _gameObject.activeInHierarchy; } }
 }

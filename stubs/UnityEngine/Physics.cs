@@ -4,22 +4,12 @@ using System.Linq;
 
 namespace UnityEngine;
 
-public enum ForceMode
-{
-    Force = 0,
-    Impulse = 1,
-    VelocityChange = 2,
-    Acceleration = 5
-}
-
 public struct RaycastHit
 {
     public Vector3 point { get; set; }
-    public Vector3 normal { get; set; }
     public float distance { get; set; }
     public Collider collider { get; internal set; }
     public Transform transform { get { return collider != null ? collider.transform : null; } }
-    public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 }
 
 // Colliders are axis-aligned here: a sphere (radius) or a box (half extents) around a centre.
@@ -34,12 +24,10 @@ public abstract class Collider : Component
     internal abstract bool IsSphere { get; }
     internal abstract Vector3 Extents { get; }
 
-    internal bool Active { get { return enabled && !_destroyed && gameObject.activeInHierarchy; } }
-
     public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
     {
         hitInfo = default(RaycastHit);
-        Vector3 o = ray.origin - WorldCenter, d = ray.direction, normal;
+        Vector3 o = ray.origin - WorldCenter, d = ray.direction;
         float t;
         if (IsSphere)
         {
@@ -49,22 +37,16 @@ public abstract class Collider : Component
                 return false;
             }
             t = -b - Mathf.Sqrt(disc);
-            normal = (o + d * t).normalized;
         }
         else if (!Physics.Slab(o, d, Extents, maxDistance, out t, out int axis) || axis < 0)
         {
             return false;
         }
-        else
-        {
-            normal = Vector3.zero;
-            normal[axis] = -Mathf.Sign(d[axis]);
-        }
         if (t > maxDistance)
         {
             return false;
         }
-        hitInfo = new RaycastHit { point = ray.GetPoint(t), normal = normal, distance = t, collider = this };
+        hitInfo = new RaycastHit { point = ray.GetPoint(t), distance = t, collider = this };
         return true;
     }
 }
@@ -110,39 +92,18 @@ public class Rigidbody : Component
 
     public Vector3 velocity { get; set; }
     public float mass { get; set; } = 1f;
-    public float drag { get; set; }
     public bool useGravity { get; set; } = true;
     public bool isKinematic { get; set; }
     public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 
-    public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-    public void AddForce(Vector3 force, ForceMode mode)
-    {
-        switch (mode)
-        {
-            case ForceMode.Force:
-                _force += force / mass;
-                break;
-            case ForceMode.Acceleration:
-                _force += force;
-                break;
-            case ForceMode.Impulse:
-                velocity += force / mass;
-                break;
-            default:
-                velocity += force;
-                break;
-        }
-    }
+    public void AddForce(Vector3 force) { _force += force / mass; }
 
-    public void MovePosition(Vector3 position) { transform.position = position; }
-
-    // One step: forces, gravity and drag change the velocity, which moves the body.
+    // One step: forces and gravity change the velocity, which moves the body.
     internal void Integrate(float dt)
     {
         if (!isKinematic)
         {
-            velocity = (velocity + (_force + (useGravity ? Physics.gravity : Vector3.zero)) * dt) * Mathf.Clamp01(1f - drag * dt);
+            velocity += (_force + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
             transform.position += velocity * dt;
         }
         _force = Vector3.zero;
@@ -157,7 +118,6 @@ public static class Physics
     public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
     public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-    public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
 
     // The nearest enabled collider of an active object on a layer of the mask, triggers too.
     public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -180,7 +140,7 @@ public static class Physics
         return Engine.Objects.Where(g => g._live).SelectMany(g => g._components.OfType<Collider>()).Where(c => c.enabled).ToList();
     }
 
-    // Moves the bodies and raises OnTriggerEnter / OnTriggerExit for pairs that meet along the
+    // Moves the bodies and raises OnTriggerEnter for pairs that meet along the
     // segments moved in this step (so a fast body cannot pass through a thin trigger).
     internal static void Step(float dt)
     {
@@ -206,10 +166,6 @@ public static class Physics
         foreach ((Collider a, Collider b) in touching.Except(_touching).ToList())
         {
             Notify(a, b, "OnTriggerEnter");
-        }
-        foreach ((Collider a, Collider b) in _touching.Except(touching).Where(p => p.Item1.Active && p.Item2.Active).ToList())
-        {
-            Notify(a, b, "OnTriggerExit");
         }
         _touching = touching;
     }

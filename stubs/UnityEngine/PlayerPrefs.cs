@@ -13,7 +13,6 @@ public static class PlayerPrefs
     private sealed class Store
     {
         public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-        public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
         public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
     }
 
@@ -33,9 +32,6 @@ public static class PlayerPrefs
 
     public static int GetInt(string key) { return GetInt(key, 0); }
     public static int GetInt(string key, int defaultValue) { return _store.Ints.TryGetValue(key, out int v) ? v : defaultValue; }
-    public static float GetFloat(string key) { return GetFloat(key, 0f); }
-    public static float GetFloat(string key, float defaultValue) { return _store.Floats.TryGetValue(key, out float v) ? v : defaultValue; }
-    public static string GetString(string key) { return GetString(key, ""); }
     public static string GetString(string key, string defaultValue) { return _store.Strings.TryGetValue(key, out string v) ? v : defaultValue; }
 
     public static void SetInt(string key, int value)
@@ -44,27 +40,15 @@ public static class PlayerPrefs
         _store.Ints[key] = value;
     }
 
-    public static void SetFloat(string key, float value)
-    {
-        DeleteKey(key);
-        _store.Floats[key] = value;
-    }
-
     public static void SetString(string key, string value)
     {
         DeleteKey(key);
         _store.Strings[key] = value;
     }
 
-    public static bool HasKey(string key)
-    {
-        return _store.Ints.ContainsKey(key) || _store.Floats.ContainsKey(key) || _store.Strings.ContainsKey(key);
-    }
-
     public static void DeleteKey(string key)
     {
         _store.Ints.Remove(key);
-        _store.Floats.Remove(key);
         _store.Strings.Remove(key);
     }
 
@@ -98,8 +82,6 @@ public static class Resources
         string file = Extensions.Select(e => System.IO.Path.Combine(Root, path) + e).FirstOrDefault(File.Exists);
         return file == null ? null : Read(file);
     }
-
-    public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 
     public static Object[] LoadAll(string path)
     {

@@ -31,19 +31,13 @@ public class Transform : Component, IEnumerable
     }
 
     public Vector3 lossyScale { get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); } }
-    public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-    public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
     public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-    public Vector3 right { get { return rotation * Vector3.right; } }
-    public Vector3 up { get { return rotation * Vector3.up; } }
 
     public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-    public Transform root { get { return _parent == null ? this : _parent.root; } }
     public int childCount { get { return _children.Count; } }
     public Transform GetChild(int index) { return _children[index]; }
     public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 
-    public void SetParent(Transform parent) { SetParent(parent, true); }
     public void SetParent(Transform parent, bool worldPositionStays)
     {
         for (Transform p = parent; p != null; p = p._parent)
@@ -92,24 +86,6 @@ public class Transform : Component, IEnumerable
     {
         Vector3 local = _parent == null ? p : _parent.InverseTransformPoint(p);
         return Divide(Quaternion.Inverse(_localRotation) * (local - _localPosition), _localScale);
-    }
-
-    public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-    public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-    public void Rotate(Vector3 eulers) { localRotation = _localRotation * Quaternion.Euler(eulers); }
-    public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
-    public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-    public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-    public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-    public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-    {
-        Vector3 d = worldPosition - position;
-        if (d != Vector3.zero)
-        {
-            rotation = Quaternion.LookRotation(d, worldUp);
-        }
     }
 
     internal override void OnCloned()

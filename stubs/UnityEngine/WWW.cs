@@ -15,17 +15,16 @@ public class WWWForm
     public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 }
 
-public class WWW : IDisposable
+public class WWW
 {
     private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
-    public WWW(string url) : this(url, new HttpRequestMessage(HttpMethod.Get, url)) { }
+    public WWW(string url) : this(new HttpRequestMessage(HttpMethod.Get, url)) { }
     public WWW(string url, WWWForm form)
-        : this(url, new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.Fields) }) { }
+        : this(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.Fields) }) { }
 
-    private WWW(string url, HttpRequestMessage request)
+    private WWW(HttpRequestMessage request)
     {
-        this.url = url;
         try
         {
             using (HttpResponseMessage response = Client.Send(request))
@@ -44,14 +43,9 @@ public class WWW : IDisposable
             bytes = new byte[0];
             error = e.Message;
         }
-        isDone = true;
     }
 
-    public string url { get; }
-    public bool isDone { get; }
     public string error { get; }
     public byte[] bytes { get; }
     public string text { get { return Encoding.UTF8.GetString(bytes); } }
-
-    public void Dispose() { }
 }

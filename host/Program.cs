@@ -130,7 +130,7 @@ public static class Program
 
         Console.WriteLine("state: " + (state == null ? "none" : state.GetType().Name));
         Console.WriteLine("panel: " + (panel == null ? "none" : panel.name));
-        Console.WriteLine("cameras: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<Camera>().Where(c => c.enabled).Select(c => c.name)));
+        Console.WriteLine("cameras: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<Camera>().Select(c => c.name)));
         foreach (SpriteText text in UnityEngine.Object.FindObjectsOfType<SpriteText>())
         {
             if (!string.IsNullOrEmpty(text.Text))

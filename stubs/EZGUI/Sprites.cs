@@ -42,6 +42,7 @@ public class PackedSprite : MonoBehaviour
         PlayAnim(index.ToString());
     }
 
+    // Nothing is drawn here, so a hidden sprite looks no different.
     public void Hide(bool tf)
     {
     }

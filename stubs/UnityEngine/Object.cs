@@ -240,6 +240,5 @@ public class Component : Object
 
 public class Behaviour : Component
 {
-    public bool enabled { get { return true; } }
     public bool isActiveAndEnabled { get { return _gameObject.activeInHierarchy; } }
 }

@@ -120,11 +120,10 @@ public class MovesRecorder
         hash.Add("Force", GameObjectPool.Instance.PrgBar_Power.GetPower());
 
         Debug.Log("Registering Kick on ID: " + kick.KickPointID);
-        // Keys here are ints, while the loader looks up string keys; the JSON round trip turns
-        // them into strings once saved and reloaded.
-        if (KicksByPoint[kick.KickPointID] == null)
-            KicksByPoint[kick.KickPointID] = new ArrayList();
-        var kicksArrayList = (ArrayList)KicksByPoint[kick.KickPointID];
+        // Keys are strings, as the loader looks them up and as they come back from the saved JSON.
+        if (KicksByPoint[kick.KickPointID.ToString()] == null)
+            KicksByPoint[kick.KickPointID.ToString()] = new ArrayList();
+        var kicksArrayList = (ArrayList)KicksByPoint[kick.KickPointID.ToString()];
 
         // Once a spot holds five entries the oldest is dropped before adding, so each spot keeps
         // at most five.
@@ -152,10 +151,10 @@ public class MovesRecorder
         jumpHash.Add("Animation", anim);
         Debug.Log("Registering Jump on ID: " + jump.KickPointID);
 
-        if (JumpsByPoint[jump.KickPointID] == null)
-            JumpsByPoint[jump.KickPointID] = new ArrayList();
+        if (JumpsByPoint[jump.KickPointID.ToString()] == null)
+            JumpsByPoint[jump.KickPointID.ToString()] = new ArrayList();
 
-        var jumpsArrayList = (ArrayList)JumpsByPoint[jump.KickPointID];
+        var jumpsArrayList = (ArrayList)JumpsByPoint[jump.KickPointID.ToString()];
 
         if (jumpsArrayList.Count > 4)
             jumpsArrayList.RemoveAt(0);
@@ -189,13 +188,12 @@ public class MovesRecorder
 
     /// <summary>
     /// Ready only when every spot 0 to Points.Count-1 has at least one kick and one jump.
-    /// ContainsKey with int keys misses entries that came back from JSON with string keys.
     /// </summary>
     public bool ReadyToSendToServer()
     {
         for (int i = 0; i < KickPointsManager.Instance.Points.Count; i++)
         {
-            if (!KicksByPoint.ContainsKey(i) || ((ArrayList)KicksByPoint[i]).Count <= 0)
+            if (!KicksByPoint.ContainsKey(i.ToString()) || ((ArrayList)KicksByPoint[i.ToString()]).Count <= 0)
             {
                 Debug.Log("There's no Kicks in Point" + i);
                 return false;
@@ -204,7 +202,7 @@ public class MovesRecorder
 
         for (int i = 0; i < KickPointsManager.Instance.Points.Count; i++)
         {
-            if (!JumpsByPoint.ContainsKey(i) || ((ArrayList)JumpsByPoint[i]).Count <= 0)
+            if (!JumpsByPoint.ContainsKey(i.ToString()) || ((ArrayList)JumpsByPoint[i.ToString()]).Count <= 0)
             {
                 Debug.Log("There's no Jumps in Point" + i);
                 return false;

@@ -144,16 +144,25 @@ public class ProfileServerTests
         }
     }
 
+    /// <summary>
+    /// The first start's match records kick points 0 and 1 only; its retry records point 2 and is
+    /// quit. The next start's match records 0 and 1 again and then has every kick point.
+    /// </summary>
     [Fact]
     public void MovesAreUploadedOnceEveryKickPointHasAKickAndAJumpThenOffered()
     {
         using (var server = new ServerProcess())
         using (var host = new HostProcess("--server", server.Url, "--seed", "1"))
         {
-            string output = host.Run(NewPlayer, ToQuickMatch, Turns(6, "356 251"), "press btn_Retry", "wait 2", Turns(6, "356 251"));
+            string output = host.Run(NewPlayer, ToQuickMatch, Turns(6, "356 251"), "press btn_Retry", "wait 2", Turns(2, "356 251"));
+            host.Run(ToQuickMatch, Turns(6, "356 251"));
 
             Assert.Contains("There's no Kicks in Point2", output);
-            Assert.Contains("\"Name\":\"Tester\"", server.Get("opponents?count=5"));
+            JsonElement offered = JsonDocument.Parse(server.Get("opponents?count=5")).RootElement[0];
+            Assert.Equal("Tester", offered.GetProperty("Name").GetString());
+            JsonElement moves = JsonDocument.Parse(offered.GetProperty("Json").GetString()).RootElement;
+            Assert.Equal(new[] { "0", "1", "2" }, moves.GetProperty("Kicks").EnumerateObject().Select(p => p.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "0", "1", "2" }, moves.GetProperty("Jumps").EnumerateObject().Select(p => p.Name).OrderBy(n => n));
         }
     }
 

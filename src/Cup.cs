@@ -306,6 +306,9 @@ public class Cup : IGameMode {
 
 		GameObjectPool.Instance.AimCameraScript.Reset();
 
+		SoccerBall.OnBallCurling -= HandleOnBallCurling;
+		SceneFadeInOut.onFadeClearEnd -= HandleonFadeClearEnd;
+
 		if(OnRestartMode != null)
 		{
 			OnRestartMode.Invoke();

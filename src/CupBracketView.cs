@@ -24,6 +24,15 @@ public class CupBracketView : MonoBehaviour
         CupBracketState.OnBtnBackPressed += HandleOnBtnBackPressed;
     }
 
+    private void OnDestroy()
+    {
+        Cup.OnNextRound -= HandleOnNextRound;
+        Cup.OnCupEnd -= HandleOnCupEnd;
+        Cup.OnQuitCup -= HandleOnQuitCup;
+        CupBracketState.OnShowCupBracketScreen -= HandleOnShowCupBracketScreen;
+        CupBracketState.OnBtnBackPressed -= HandleOnBtnBackPressed;
+    }
+
     /// <summary>
     /// Raised as each round is drawn. After a semifinal loss the player's fixture in the Final round
     /// is the third-place match and the other fixture is the final.

@@ -24,9 +24,14 @@ public class EndCupMatchView : MonoBehaviour
 
 	private void Start()
 	{
-		// Subscribed in Start and never removed, so every instance of this view stays on the
-		// static event for as long as it lives.
+		// Subscribed in Start and removed in OnDestroy, so a destroyed view is not kept on the
+		// static event.
 		MatchManager.onEndOfMatch += this.Fill;
+	}
+
+	private void OnDestroy()
+	{
+		MatchManager.onEndOfMatch -= this.Fill;
 	}
 
 	private void Fill()

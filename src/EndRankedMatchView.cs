@@ -20,6 +20,11 @@ public class EndRankedMatchView : MonoBehaviour
 		MatchManager.onEndOfMatch += this.Fill;
 	}
 
+	private void OnDestroy()
+	{
+		MatchManager.onEndOfMatch -= this.Fill;
+	}
+
 	private void Fill()
 	{
 		// Returns unless the mode is RankedMatch, because other end views share the event.

@@ -12,6 +12,11 @@ public class EndSkilledFKModeView : MonoBehaviour
 		MatchManager.onEndOfMatch += this.Fill;
 	}
 
+	private void OnDestroy()
+	{
+		MatchManager.onEndOfMatch -= this.Fill;
+	}
+
 	private void Fill()
 	{
 		// Runs on every end of match with no mode check, and the label text is hardcoded instead

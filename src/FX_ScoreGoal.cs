@@ -19,6 +19,11 @@ public class FX_ScoreGoal : MonoBehaviour
 
 		MatchManager.onGoalScored += HandleonGoalScored;
 	}
+
+	void OnDestroy()
+	{
+		MatchManager.onGoalScored -= HandleonGoalScored;
+	}
 		
 	void HandleonGoalScored (GoalArea areaType, int bonus, Vector3 colliderPos, Teams team, int[] score, int[] curve, int[] goalsequence, int[] goalspot)
 	{

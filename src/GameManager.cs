@@ -151,6 +151,7 @@ public class GameManager : GameEntity
         if (mFSM.HandleMessage(msg))
         {
             // Message handled by the FSM
+            handled = true;
         }
         else
         {
@@ -375,10 +376,12 @@ public class GameManager : GameEntity
 
     void OnAddedOpponentHandler()
     {
-        // The request flag is never cleared here, so every later added opponent retries the
-        // recorded mode.
+        // The request is cleared before the retry, so only the next added opponent retries the
+        // recorded mode; a retry that still finds too few records it again.
         if (RequestedPlayersForGameMode == true)
         {
+            RequestedPlayersForGameMode = false;
+
             switch (RequestedGameMode)
             {
                 case GameModeType.Cup:

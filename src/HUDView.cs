@@ -22,9 +22,15 @@ public class HUDView : MonoBehaviour
 
 	private void Awake()
 	{
-		// Handlers are added in Awake and never removed from these static events.
+		// Handlers are added in Awake and removed from these static events in OnDestroy.
 		StoreManager.OnPurchasedNoAds += HandleStoreManagerOnPurchasedNoAds;
 		SoundManager.OnMute += SetSoundBtnState;
+	}
+
+	private void OnDestroy()
+	{
+		StoreManager.OnPurchasedNoAds -= HandleStoreManagerOnPurchasedNoAds;
+		SoundManager.OnMute -= SetSoundBtnState;
 	}
 
 	private void Start()

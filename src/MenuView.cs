@@ -28,6 +28,12 @@ public class MenuView : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		StoreManager.OnPurchasedNoAds -= HandleStoreManagerOnPurchasedNoAds;
+		SoundManager.OnMute -= SetSoundBtnState;
+	}
+
 	private void Start()
 	{
 		// Only one of Rate and Game Center is kept; both fields must be assigned, or Destroy is

@@ -41,6 +41,12 @@ public class PlayDetector : MonoBehaviour
         GoalAreaScoreDetector.onGoalScoredAreaType += HandleonGoalScoredAreaType;
     }
 
+    private void OnDestroy()
+    {
+        SoccerBall.onBallKicked -= HandleonBallKicked;
+        GoalAreaScoreDetector.onGoalScoredAreaType -= HandleonGoalScoredAreaType;
+    }
+
     public void Reset()
     {
         checking = false;

@@ -114,6 +114,8 @@ public class PracticeMode : IGameMode {
 		Bonus_GoalSpot[1] = 1;
 
 		HasScored = false;
+
+		GoalAreaScoreDetector.onGoalScoredAreaType -= HandleGoalAreaScoreDetectoronGoalScoredAreaType;
 	}
 
 	public override void Quit()

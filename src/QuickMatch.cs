@@ -40,8 +40,8 @@ public class QuickMatch : IGameMode
         GameObjectPool.Instance.Screen_EndCupMatch.EnableGO(false);
         GameObjectPool.Instance.Screen_EndRankedMatch.EnableGO(false);
 
-        // These are static events and nothing here unsubscribes, so each Start adds one more
-        // handler.
+        // These are static events; Reset takes the handlers off again, so a match holds one of
+        // each.
         SoccerBall.OnBallCurling += HandleOnBallCurling;
         SceneFadeInOut.onFadeClearEnd += HandleonFadeClearEnd;
 
@@ -108,6 +108,9 @@ public class QuickMatch : IGameMode
         EndOfMatch = false;
 
         IsPlayerInversed = false;
+
+        SoccerBall.OnBallCurling -= HandleOnBallCurling;
+        SceneFadeInOut.onFadeClearEnd -= HandleonFadeClearEnd;
 	}
 
     public override void Quit()

@@ -136,6 +136,9 @@ public class RankedMatch : IGameMode
         EndOfMatch = false;
 
         IsPlayerInversed = false;
+
+        SoccerBall.OnBallCurling -= HandleOnBallCurling;
+        SceneFadeInOut.onFadeClearEnd -= HandleonFadeClearEnd;
 	}
 
     public override void Quit()

@@ -162,9 +162,16 @@ public class RankingView : MonoBehaviour
 	/// </param>
 	private void ShowRanking(ArrayList array)
 	{
-		// A null result leaves the radio buttons disabled, because they are only enabled again at
-		// the end of this method.
-		if (array == null) return;
+		// A failed request builds no rows, but the radio buttons are enabled again so the player
+		// can change the selection and ask once more.
+		if (array == null)
+		{
+			foreach (UIRadioBtn rd in this._rds)
+			{
+				rd.controlIsEnabled = true;
+			}
+			return;
+		}
 
 		// Each mode and grouping pair sets its own six column titles and row prefab; empty titles
 		// hide the unused columns.

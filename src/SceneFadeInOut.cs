@@ -27,6 +27,11 @@ public class SceneFadeInOut : MonoBehaviour
         PlayDetector.onPlayEnd += HandleonPlayEnd;
     }
 
+    private void OnDestroy()
+    {
+        PlayDetector.onPlayEnd -= HandleonPlayEnd;
+    }
+
     void HandleonPlayEnd(bool scored)
     {
         IsFading = true;

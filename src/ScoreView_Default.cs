@@ -47,8 +47,8 @@ public class ScoreView_Default : MonoBehaviour
 
     private void Start()
     {
-        // These static events are never unsubscribed here, so a destroyed view would still be
-        // referenced by them.
+        // These static events are unsubscribed in OnDestroy, so a destroyed view is not kept by
+        // them.
         MatchManager.onStartMatch += HandleonStartMatch;
         MatchManager.onUpdateScore += HandleMatchManageronUpdateScore;
         SoccerBall.OnBallCurling += HandleOnBallCurling;
@@ -70,6 +70,16 @@ public class ScoreView_Default : MonoBehaviour
 
         this.multiplier_GoalSequence_01.Text = "-";
         this.multiplier_GoalSequence_02.Text = "-";
+    }
+
+    private void OnDestroy()
+    {
+        MatchManager.onStartMatch -= HandleonStartMatch;
+        MatchManager.onUpdateScore -= HandleMatchManageronUpdateScore;
+        SoccerBall.OnBallCurling -= HandleOnBallCurling;
+        MatchManager.onGoalScored -= HandleonGoalScored;
+        MatchManager.onEndOfMatch -= HandleonEndOfMatch;
+        SoccerBall.onBallKicked -= HandleonBallKicked;
     }
 
     void HandleonBallKicked()

@@ -24,6 +24,11 @@ public class TutorialManager : MonoBehaviour
         MatchManager.onEndOfMatch += HandleonEndOfMatch;
     }
 
+    private void OnDestroy()
+    {
+        MatchManager.onEndOfMatch -= HandleonEndOfMatch;
+    }
+
     /// <summary>
     /// Watches the game's state: aiming asks for a tap on the screen, the kick for a tap on the
     /// ball, the keeper's turn for a tap on the goal, and the hint goes once the kick starts.

@@ -14,12 +14,18 @@ public class TutorialView : MonoBehaviour
         TutorialManager.OnHideTutorial += HandleOnHideTutorial;
 	}
 
+    void OnDestroy()
+    {
+        TutorialManager.OnShowTutorial -= HandleOnShowTutorial;
+        TutorialManager.OnHideTutorial -= HandleOnHideTutorial;
+    }
+
     void HandleOnShowTutorial(string message)
     {
         txt_Message.Text = message;
-        // The coroutine is started by name so that the string-based StopCoroutine in the hide
-        // handler can cancel it. A new hint while one is showing starts a second timer, and the
-        // earlier timer can hide the new hint early.
+        // The coroutine is started by name so that the string-based StopCoroutine can cancel it.
+        // A new hint while one is showing stops the earlier timer, so it cannot hide the new hint.
+        StopCoroutine("ShowForSeconds");
         StartCoroutine("ShowForSeconds", 3.5f);
     }
 

@@ -171,13 +171,16 @@ public class ProfileServerTests
     {
         using (var host = new HostProcess())
         {
-            string[] shows = Shows(host.Run(NewPlayer, ToOnlineModes, "press RankedMatch", "show", "press Popup_Button1", "show",
-                "press SetupCup", "show", "press Popup_Button1", "show"));
+            string output = host.Run(NewPlayer, ToOnlineModes, "press RankedMatch", "show", "press Popup_Button1", "show",
+                "press SetupCup", "show", "press Popup_Button1", "show", "press BtnBackToMenu", "press To_Panel_Ranking", "wait 1", "press rd_Ranked", "wait 1");
+            string[] shows = Shows(output);
 
             Assert.Contains("Popup_Text: " + Strings.Get(StringsKeys.ServerMsg_Error), shows[0]);
             Assert.Contains("panel: Panel_OnlineModeSelection", shows[1]);
             Assert.Contains("Popup_Text: " + Strings.Get(StringsKeys.ServerMsg_Error), shows[2]);
             Assert.Contains("panel: Panel_OnlineModeSelection", shows[3]);
+            // The failed ranking leaves the selection free, so another mode asks again.
+            Assert.Contains("Server request ranking?type=user&mode=ranked", output);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using RalviDex.FiniteStateMachine;
 using UnityEngine;
 using Xunit;
@@ -140,6 +141,69 @@ public class ScoringTests
             Assert.Same(turn % 2 == 1 ? AimState.Instance : GKState.Instance, State);
         }
         Quit();
+    }
+
+    /// <summary>
+    /// A tap in flight at full reach adds more than 1 of curve, so each doubles the multiplier
+    /// once, in a mode's second match as in its first.
+    /// </summary>
+    [Theory]
+    [InlineData(GameModeType.QuickMatch)]
+    [InlineData(GameModeType.RankedMatch)]
+    [InlineData(GameModeType.Cup)]
+    public void EachCurlAtFullReachDoublesTheCurveMultiplierOnceInALaterMatchToo(GameModeType type)
+    {
+        StartMatch(type);
+        Quit();
+        StartMatch(type);
+        var multipliers = new List<int>();
+        SoccerBall.BallCurlingHandler onCurl = curve => multipliers.Add(Mode.Multiplier_Curve[0]);
+        SoccerBall.OnBallCurling += onCurl;
+        try
+        {
+            Turn(TopLeft, OverTheBar, Enumerable.Repeat("700 300", 12).ToArray());
+        }
+        finally
+        {
+            SoccerBall.OnBallCurling -= onCurl;
+            Quit();
+        }
+
+        Assert.True(multipliers.Count >= 5);
+        Assert.Equal(multipliers.Select((m, i) => 1 << (i + 1)), multipliers);
+    }
+
+    /// <summary>
+    /// Starts a mode as the game does once its opponents are found, with the player kicking first.
+    /// </summary>
+    void StartMatch(GameModeType type)
+    {
+        if (type == GameModeType.QuickMatch)
+        {
+            StartQuickMatch(false);
+            return;
+        }
+        OpponentManager.Instance.Reset();
+        for (int i = 1; i <= 15; i++)
+        {
+            OpponentManager.Instance.AddOpponent(new Opponent("Opp" + i, 98 + i, i));
+        }
+        MatchManager.Instance.PlayGameMode(type);
+        // A cup draws the first turn for each of its matches, a ranked match as it starts.
+        do
+        {
+            if (type == GameModeType.Cup)
+            {
+                ((Cup)Mode).PrepareForNextMatch();
+            }
+            else if (Mode.GetCurrentTurn() != Teams.TeamA)
+            {
+                Quit();
+                MatchManager.Instance.PlayGameMode(type);
+            }
+        } while (Mode.GetCurrentTurn() != Teams.TeamA);
+        GameObjectPool.Instance.EntityGameManager.GetFSM().ChangeState(PreMatchState.Instance);
+        scene.Run("wait 0.6");
     }
 
     /// <summary>

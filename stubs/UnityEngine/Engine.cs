@@ -159,6 +159,11 @@ public static class Engine
             if (c is MonoBehaviour m)
             {
                 StopCoroutines(r => r.Owner == m);
+                // As in the engine, a component that woke up hears OnDestroy.
+                if (m._awoken)
+                {
+                    Call(m, "OnDestroy");
+                }
             }
             c._gameObject._components.Remove(c);
         }

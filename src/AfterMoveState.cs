@@ -46,18 +46,18 @@ public sealed class AfterMoveState : GameState<GameManager>
     /// </summary>
     public override bool OnMessage(GameManager entity, RalviDex.Messaging.Telegram msg)
     {
-        bool b = false;
+        bool handled = false;
         Messages message = msg.Message.ConvertStringToEnum<Messages>();
 
         switch (message)
         {
             case Messages.QuitGame:
                 GameObjectPool.Instance.EntityGameManager.Pause();
-                b = true;
+                handled = true;
                 break;
         	default:
         		break;
         }
-        return b;
+        return handled;
     }
 }

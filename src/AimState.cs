@@ -68,7 +68,7 @@ public sealed class AimState : GameState<GameManager>
 
     public override bool OnMessage(GameManager entity, RalviDex.Messaging.Telegram msg)
     {
-        bool b = false;                
+        bool handled = false;                
 
         Messages message = msg.Message.ConvertStringToEnum<Messages>();
 
@@ -84,15 +84,15 @@ public sealed class AimState : GameState<GameManager>
                     GameObjectPool.Instance.AimCameraScript.InterpolateTo(GameObjectPool.Instance.KickCamera.gameObject, 0.5f, true);
                     entity.GetFSM().ChangeState(KickState.Instance, 0.5f);
                 }
-                b = true;
+                handled = true;
                 break;
             case Messages.QuitGame:
                 GameObjectPool.Instance.EntityGameManager.Pause();
-                b = true;
+                handled = true;
                 break;
             default:
                 break;
         }
-        return b;
+        return handled;
     }
 }

@@ -79,20 +79,20 @@ public class CupBracketState : GameState<GameManager>
 
     public override bool OnMessage(GameManager entity, RalviDex.Messaging.Telegram msg)
     {
-        bool b = false;                
+        bool handled = false;                
         Messages message = msg.Message.ConvertStringToEnum<Messages>();
 
         switch (message)
         {
             // Back is left to subscribers of OnBtnBackPressed; the state itself does nothing else.
             case Messages.QuitGame:
-                b = true;
+                handled = true;
                 if (OnBtnBackPressed != null)
                     OnBtnBackPressed();
                 break;
         	default:
                 break;
         }
-        return b;
+        return handled;
     }
 }

@@ -53,7 +53,7 @@ public sealed class EndMatchState : GameState<GameManager>
 
     public override bool OnMessage(GameManager entity, RalviDex.Messaging.Telegram msg)
     {
-        bool b = false;                
+        bool handled = false;                
         Messages message = msg.Message.ConvertStringToEnum<Messages>();
 
         switch (message)
@@ -61,11 +61,11 @@ public sealed class EndMatchState : GameState<GameManager>
             // Unlike in the play states, quitting here ends the match instead of pausing it.
             case Messages.QuitGame:
                 GameObjectPool.Instance.EntityGameManager.QuitMatch();
-                b = true;
+                handled = true;
                 break;
         	default:
         		break;
         }
-        return b;
+        return handled;
     }
 }

@@ -64,13 +64,13 @@ public sealed class MenuState : GameState<GameManager>
 
     public override bool OnMessage(GameManager entity, Telegram msg)
     {
-        bool b = false;
+        bool handled = false;
         Messages message = msg.Message.ConvertStringToEnum<Messages>();
 
         switch (message)
         {
             case Messages.QuitGame:
-                b = true;
+                handled = true;
                 if (InitialState.Instance.IsShowingLoginPopup || entity.IsShowingLoadingScreen || showingQuitPopup)
                 {
                     break;
@@ -96,6 +96,6 @@ public sealed class MenuState : GameState<GameManager>
             default:
                 break;
         }
-        return b;
+        return handled;
     }
 }

@@ -54,25 +54,25 @@ public sealed class PreKickState : GameState<GameManager>
 
     public override bool OnMessage(GameManager entity, Telegram msg)
     {
-        bool b = false;
+        bool handled = false;
         Messages message = msg.Message.ConvertStringToEnum<Messages>();
 
         switch (message)
         {
             case Messages.MouseButtonDown:
                 GameObjectPool.Instance.SoccerBall.Curl(Input.mousePosition);
-                b = true;
+                handled = true;
                 break;
             // Refused by GameManager while the play is checked, which is all of this state
             // once the ball is struck.
             case Messages.QuitGame:
                 GameObjectPool.Instance.EntityGameManager.Pause();
-                b = true;
+                handled = true;
                 break;
             default:
                 break;
         }
-        return b;
+        return handled;
     }
 
     void HandleonPlayEnd(bool scored)

@@ -55,18 +55,18 @@ public sealed class PreMatchState : GameState<GameManager>
 
     public override bool OnMessage(GameManager entity, Telegram msg)
     {
-        bool b = false;
+        bool handled = false;
         Messages message = msg.Message.ConvertStringToEnum<Messages>();
 
         switch (message)
         {
             case Messages.QuitGame:
                 GameObjectPool.Instance.EntityGameManager.Pause();
-                b = true;
+                handled = true;
                 break;
             default:
                 break;
         }
-        return b;
+        return handled;
     }
 }

@@ -380,8 +380,8 @@ public class Cup : IGameMode {
 		
 		for(int i = 0; i< numFixtures; i++)
 		{
-			Fixture fixAuxList =new Fixture(raffleOpponent(), raffleOpponent());
-			FixturesList.Add(fixAuxList);
+			Fixture fixture =new Fixture(raffleOpponent(), raffleOpponent());
+			FixturesList.Add(fixture);
 		}
 		DetectRound();
 	}

@@ -209,7 +209,7 @@ public class GameManager : GameEntity
         {
             Debug.Log("Not enough tickets");
 
-            Action undoAction = () => 
+            Action watchAdAction = () => 
             {
                 if(UnityEngine.Advertisements.Advertisement.IsReady("ticketsForCup"))
                 {
@@ -225,7 +225,7 @@ public class GameManager : GameEntity
                 }
             };
 
-            PopupScript.Instance.EnqueueShow(new PopupItem(Strings.Get(StringsKeys.Buy_Credits_Title), Strings.Get(StringsKeys.Buy_Credits), StringsKeys.Text_Yes, undoAction, StringsKeys.Text_No, () => {}, () => {} ) );
+            PopupScript.Instance.EnqueueShow(new PopupItem(Strings.Get(StringsKeys.Buy_Credits_Title), Strings.Get(StringsKeys.Buy_Credits), StringsKeys.Text_Yes, watchAdAction, StringsKeys.Text_No, () => {}, () => {} ) );
         }
     }
 
@@ -608,7 +608,7 @@ public class GameManager : GameEntity
             case 0:
                 if(ShowAdmob() == false)
                 {
-                    if(ShowChartboost(zone) == false)
+                    if(ShowUnityAds(zone) == false)
                     {
                         ShowADC(zone);
                     }
@@ -616,7 +616,7 @@ public class GameManager : GameEntity
                 break;
 
             case 1:
-                if(ShowChartboost(zone) == false)
+                if(ShowUnityAds(zone) == false)
                 {
                     if(ShowADC(zone) == false)
                     {
@@ -630,7 +630,7 @@ public class GameManager : GameEntity
                 {
                     if(ShowAdmob() == false)
                     {
-                        ShowChartboost(zone);
+                        ShowUnityAds(zone);
                     }
                 }
                 break;
@@ -662,11 +662,11 @@ public class GameManager : GameEntity
         return ADCAdManager.ShowVideoAdByZoneKey(zone, false, false);
     }
 
-    bool ShowChartboost(string zone)
+    bool ShowUnityAds(string zone)
     {
         Debug.Log("ShowUnityAds");
 
-        // Despite its name this shows a Unity Ads placement; the zone argument is not used.
+        // The zone argument is not used.
         if (UnityEngine.Advertisements.Advertisement.IsReady())
         {
             UnityEngine.Advertisements.Advertisement.Show();

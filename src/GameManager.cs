@@ -48,7 +48,7 @@ public class GameManager : GameEntity
     {
         CurrentPanel = PanelsMenu.MainMenu;
 
-		AndroidMetrics metrics = new AndroidMetrics();
+		new AndroidMetrics();
     }
 
     private void Start()

@@ -77,9 +77,7 @@ public class Move
     {
         foreach (var a in KicksList)
         {
-            // The cast holds only for lists built by MovesLoader; any other IList implementation
-            // throws here.
-            List<Kick> kick = (List<Kick>)a.Value;
+            IList<Kick> kick = a.Value;
             for (int i = 0; i < kick.Count; i++)
             {
                 Debug.Log("KickPoint: " + a.Key + " Kick: " + i + " " + kick[i]);
@@ -88,7 +86,7 @@ public class Move
 
         foreach (var a in JumpsList)
         {
-            List<Jump> jump = (List<Jump>)a.Value;
+            IList<Jump> jump = a.Value;
             Debug.Log("KickPoint: " + a.Key + " has " + jump.Count + " Jumps.");
             for (int i = 0; i < jump.Count; i++)
             {

@@ -193,8 +193,7 @@ public class OpponentManager
         Debug.Log("Retrieved " + opponents.Count + " opponents");
         for (int i = 0; i < opponents.Count; i++)
         {
-            Hashtable opp = new Hashtable();
-            opp = opponents[i] as Hashtable;
+            Hashtable opp = opponents[i] as Hashtable;
             var name = opp["Name"].ToString();
 
             // Skips an entry with the local player's name so the player is never matched against

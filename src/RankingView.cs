@@ -478,7 +478,7 @@ public class RankingView : MonoBehaviour
 		this.Clear();
 		
 		// The two requests are separate, and the list and the user row may arrive in either order.
-		PlayerManager.Instance.GetRanking(Type, Mode, Period, new Action<ArrayList>(ShowRanking));
-		PlayerManager.Instance.GetUserRanking(Mode, Period, new Action<Hashtable>(ShowUserRanking));
+		PlayerManager.Instance.GetRanking(Type, Mode, Period, ShowRanking);
+		PlayerManager.Instance.GetUserRanking(Mode, Period, ShowUserRanking);
 	}
 }

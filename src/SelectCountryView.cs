@@ -24,13 +24,13 @@ public class SelectCountryView : MonoBehaviour
 
     void Fill()
     {
-        // Country ids are StringsKeys values offset by 98. Their lowercased enum names serve as
-        // flag animation names. Because ids 139 and 148 are skipped, the list shows two fewer
+        // Country ids are StringsKeys values from Argentina on. Their lowercased enum names serve
+        // as flag animation names. Because Senegal and Taiwan are skipped, the list shows two fewer
         // entries than SortedCountries.Count.
-        for (int i = 98; i < CountryManager.Instance.SortedCountries.Count + 98; i++)
+        for (int i = (int)StringsKeys.Argentina; i < CountryManager.Instance.SortedCountries.Count + (int)StringsKeys.Argentina; i++)
         {
-            //entries 139 and 148 are skipped
-            if (i == 139 || i == 148)
+            //entries Senegal and Taiwan are skipped
+            if (i == (int)StringsKeys.Senegal || i == (int)StringsKeys.Taiwan)
                 continue;
 
             GameObject entryObj = Instantiate(prefabCountryEntry) as GameObject;

@@ -86,9 +86,9 @@ public class PracticeMode : IGameMode {
 	}
 	
 	/// <summary>
-	/// The passed score is ignored; points come only from the goal-area handler.
+	/// The passed bonus is ignored; points come only from the goal-area handler.
 	/// </summary>
-	public override void ScoreGoal(int score)
+	public override void ScoreGoal(int bonus)
 	{
 		Debug.Log("GOOLL");
 	}
